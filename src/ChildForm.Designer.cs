@@ -5,7 +5,14 @@ namespace eDeklaracjeKlasyka
 
   public class ChildForm : Form
   {
-    public IFrameForm FrameForm { get; set; }
+    IFrameForm frameForm;
+    // Under Mono a window made an MDI child only in OnLoad breaks when it closes, so the parent
+    // is set here, before Show.
+    public IFrameForm FrameForm
+    {
+      get { return frameForm; }
+      set { frameForm = value; if (value != null) this.MdiParent = value.FrameForm; }
+    }
 
     public ChildForm()
     {

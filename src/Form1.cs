@@ -95,7 +95,7 @@ namespace eDeklaracjeKlasyka
             // chooses which list.
             if (Globals.zalogowany && (cfWyborFirmy != null && cfWyborFirmy.OK))               
             {
-                if (Globals.OknoStartowe == OknoStart.deklaracje_rozpoczete_wyslane)
+                if (Globals.OknoStartowe == TypDokumentow.Deklaracje)
                 {
                     ShowChildForm(new DeklaracjeLista());
                 }

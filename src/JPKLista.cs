@@ -5,11 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SAFStorage;
-using Comarch.EDeclarations.Commons;
-using Comarch.EDeclarations.Validation;
-using Comarch.EDeclarations.Crypto;
 using System.IO;
-using Comarch.EDeclarations.Services;
 
 namespace eDeklaracjeKlasyka {
     public partial class JPKLista: ChildForm {

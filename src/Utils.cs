@@ -518,6 +518,32 @@ namespace eDeklaracjeKlasyka
             return true;
         }
 
+        /// <summary>
+        /// Ikona z zasobu osadzonego w programie, np. "eDeklaracjeKlasyka.Resources.i00optima32.ico".
+        /// </summary>
+        public static Icon LoadResourceIcon(string _resourceName)
+        {
+            Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(_resourceName);
+            if (stream == null)
+            {
+                throw new Exception(string.Format("Brak zasobu: {0}", _resourceName));
+            }
+            return new Icon(stream);
+        }
+
+        /// <summary>
+        /// Treść wyjątku razem z wyjątkami wewnętrznymi, każdy w osobnej linii.
+        /// </summary>
+        public static string Ex2Str(Exception _ex)
+        {
+            string result = string.Empty;
+            for (Exception ex = _ex; ex != null; ex = ex.InnerException)
+            {
+                result += (result.Length > 0 ? "\r\n" : string.Empty) + ex.Message;
+            }
+            return result;
+        }
+
         public static Color KolorInformacji(InfoType _infoType)
         {
             switch (_infoType)
