@@ -75,8 +75,9 @@ namespace eDeklaracjeKlasyka.Tests
                 {
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
-                        foreach (Control c in f.Controls) komunikaty.Add(c.Text);
-                        komunikaty.Add(f.Text);
+                        // Okno komunikatu w Mono rysuje tekst sam, trzyma go w prywatnym polu.
+                        foreach (FieldInfo pole in f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                            if (pole.FieldType == typeof(string)) komunikaty.Add((string)pole.GetValue(f));
                         f.Close();
                     }
                 }
