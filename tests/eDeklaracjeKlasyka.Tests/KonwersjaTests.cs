@@ -126,6 +126,36 @@ namespace eDeklaracjeKlasyka.Tests
             }
         }
 
+        static string Html(string _xml, string _zasob)
+        {
+            MSXML2.DOMDocument xml = new MSXML2.DOMDocument();
+            xml.loadXML(_xml);
+            MSXML2.DOMDocument xsl = new MSXML2.DOMDocument();
+            xsl.loadXML(Utils.GetResourceByCode(_zasob));
+            return xml.transformNode(xsl);
+        }
+
+        [Fact]
+        public void Szablony_UPOIRejestryVATDajaHTML()
+        {
+            string upo = Html("<Potwierdzenie><NumerReferencyjny>abc123</NumerReferencyjny><KodFormularza>PIT11</KodFormularza><NIP>7770000002</NIP></Potwierdzenie>", "upo");
+            Assert.Contains("<td>abc123</td>", upo);
+            Assert.Contains("<td>7770000002</td>", upo);
+
+            using (KatalogRoboczy k = new KatalogRoboczy())
+            {
+                PlikJPK plik = new PlikJPK(k.Zapisz("v.JPK", Pomocnik.JPKVAT), StatusPliku.DoWyslania);
+                string err;
+                Assert.True(plik.ConvertKLA2XML(out err), err);
+                string sprzedaz = Html(File.ReadAllText(plik.xmlFSpec), "JpkVatSprzedaz_" + plik.wersja);
+                Assert.Contains("<td>FV/1/2017</td>", sprzedaz);
+                Assert.DoesNotContain("FZ/7", sprzedaz);
+                string zakup = Html(File.ReadAllText(plik.xmlFSpec), "JpkVatZakup_" + plik.wersja);
+                Assert.Contains("<th>K_46</th>", zakup);
+                Assert.Contains("<td>FZ/7</td>", zakup);
+            }
+        }
+
         [Fact]
         public void Walidator_SprawdzaPlikWzgledemSchematuZSchemaLocation()
         {

@@ -107,5 +107,41 @@ namespace eDeklaracjeKlasyka.Tests
             Assert.Equal("PIT11", okno.SzukajTekstu);
             okno.Close();
         }
+    
+        [Fact]
+        public void Start_WyborFirmyUstawiaTytulIOtwieraListeDeklaracji_KoniecUsuwaPlikiTymczasowe()
+        {
+            using (KatalogRoboczy k = new KatalogRoboczy())
+            {
+                Globals.Firma = null;
+                Globals.zalogowany = false;
+                k.Zapisz("a.EDK", Pomocnik.VAT7);
+                File.WriteAllText(Path.Combine(k.Katalog, "eDeklaracjeKlasyka.konfiguracja.xml"),
+                    "<k><FirmaStartowa>Firma</FirmaStartowa><Timer>0</Timer><OknoStartowe>0</OknoStartowe></k>");
+                string tymczasowy = Utils.GetTempFileSpec(string.Empty, string.Empty);
+
+                Form1 okno = new Form1();
+                okno.Show();
+                WyborFirmy wybor = null;
+                for (int i = 0; i < 50 && wybor == null; i++)
+                {
+                    Application.DoEvents();
+                    wybor = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<WyborFirmy>(okno.MdiChildren));
+                }
+                Assert.NotNull(wybor);
+                Assert.EndsWith("(nie wybrano firmy)", okno.Text);
+
+                Pomocnik.Kliknij(wybor, "uxOKButton");
+                Assert.EndsWith("(Firma)", okno.Text);
+                DeklaracjeLista lista = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<DeklaracjeLista>(okno.MdiChildren));
+                Assert.Single(Pomocnik.Kontrolka<ListBox>(lista, "uxDoWyslaniaListBox").Items);
+
+                // Menu okna głównego działa dopiero po zamknięciu listy.
+                lista.Close();
+                Pomocnik.Kontrolka<MenuStrip>(okno, "menuStrip1").Items[5].PerformClick();
+                Assert.True(okno.IsDisposed);
+                Assert.False(File.Exists(tymczasowy));
+            }
+        }
     }
 }

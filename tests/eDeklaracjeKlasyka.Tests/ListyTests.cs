@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace eDeklaracjeKlasyka.Tests
+{
+    /// <summary>
+    /// Zakładka "Do wysłania" obu list, przez kod okien.
+    /// </summary>
+    public class ListyTests
+    {
+        static void Wywolaj(object _okno, string _metoda, params object[] _args)
+        {
+            _okno.GetType().GetMethod(_metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_okno, _args);
+        }
+
+        [Fact]
+        public void Deklaracje_ImportFiltrySzukanieIZaznaczanie()
+        {
+            using (KatalogRoboczy k = new KatalogRoboczy())
+            {
+                k.Zapisz("a.EDK", Pomocnik.VAT7);
+                k.Zapisz("b.EDK", Pomocnik.PIT11);
+                k.Zapisz("c.EDK", Pomocnik.VAT7.Select(l => l.Replace("201705", "201801")).ToArray());
+                k.Zapisz("zly.EDK", "DeklTyp=VAT7", "DeklWer=13");
+
+                DeklaracjeLista okno = new DeklaracjeLista();
+                okno.Show();
+                CheckedListBox lista = Pomocnik.Kontrolka<CheckedListBox>(okno, "uxDoWyslaniaListBox");
+                Assert.Equal(3, lista.Items.Count);
+                Assert.Single(Directory.GetFiles(Path.Combine(k.Firma, "Bledy")));
+                Assert.Contains("VAT7_13_K2O", File.ReadAllText(Directory.GetFiles(Path.Combine(k.Firma, "Log"), "*.log").Single()));
+
+                Pomocnik.Kontrolka<ComboBox>(okno, "uxDoWyslaniaFltTypyDeklaracjiComboBox").SelectedItem = "VAT7";
+                Assert.Equal(2, lista.Items.Count);
+                Pomocnik.Kontrolka<NumericUpDown>(okno, "uxDoWyslaniaFltRokNumericUpDown").Text = "2018";
+                Assert.Single(lista.Items);
+                Pomocnik.Kontrolka<NumericUpDown>(okno, "uxDoWyslaniaFltRokNumericUpDown").Text = string.Empty;
+                Pomocnik.Kontrolka<ComboBox>(okno, "uxDoWyslaniaFltTypyDeklaracjiComboBox").SelectedItem = string.Empty;
+                Assert.Equal(3, lista.Items.Count);
+
+                okno.GetType().GetField("szukajTekstuDoWyslania", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, "pit11");
+                lista.SelectedIndex = 0;
+                Wywolaj(okno, "DoWyslaniaSzukaj", 0);
+                Assert.Equal(TypDeklaracji.PIT11, ((PlikDeklaracji)lista.SelectedItem).typDeklaracji);
+
+                Wywolaj(okno, "DoWyslaniaZaznaczWszystkie");
+                Assert.Equal(3, lista.CheckedItems.Count);
+                Wywolaj(okno, "DoWyslaniaOdznaczWszystkie");
+                Assert.Empty(lista.CheckedItems);
+                okno.Close();
+            }
+        }
+
+        [Fact]
+        public void JPK_ImportPokazujeWalidatorIOstrzezeniaBRAK_NieznanyDoBledow()
+        {
+            using (KatalogRoboczy k = new KatalogRoboczy())
+            {
+                k.Zapisz("v.JPK", Pomocnik.JPKVAT);
+                k.Zapisz("x.JPK", "JPKTyp=PKPIR", "JPKWer=1");
+
+                JPKLista okno = new JPKLista();
+                okno.Show();
+                CheckedListBox lista = Pomocnik.Kontrolka<CheckedListBox>(okno, "uxDoWyslaniaListBox");
+                Assert.Single(lista.Items);
+                Assert.StartsWith("JPK_VAT v2 PLN 5250000001 K 20170101-20170131", ((PlikJPK)lista.Items[0]).GetJPKFileDisplayName());
+                Assert.Single(Directory.GetFiles(Path.Combine(k.Firma, "Bledy")));
+
+                string log = File.ReadAllText(Directory.GetFiles(Path.Combine(k.Firma, "Log"), "*.log").Single());
+                Assert.Contains("Komunikaty walidatora sprawdzającego plik wynikowy", log);
+                Assert.Contains("Na dokumencie [FV/1/2017] w polu [NIP] zapisano BRAK.", log);
+                Assert.Contains("Niepoprawny typ pliku JPK (PKPIR)", log);
+                okno.Close();
+            }
+        }
+    }
+}
