@@ -51,9 +51,9 @@ namespace eDeklaracjeKlasyka
             // 
             // uxNIPTextBox
             // 
-            this.uxNIPTextBox.Location = new System.Drawing.Point(110, 12);
+            this.uxNIPTextBox.Location = new System.Drawing.Point(120, 12);
             this.uxNIPTextBox.Name = "uxNIPTextBox";
-            this.uxNIPTextBox.Size = new System.Drawing.Size(200, 20);
+            this.uxNIPTextBox.Size = new System.Drawing.Size(190, 20);
             this.uxNIPTextBox.TabIndex = 0;
             // 
             // uxImiePierwszeLabel
@@ -65,9 +65,9 @@ namespace eDeklaracjeKlasyka
             // 
             // uxImiePierwszeTextBox
             // 
-            this.uxImiePierwszeTextBox.Location = new System.Drawing.Point(110, 40);
+            this.uxImiePierwszeTextBox.Location = new System.Drawing.Point(120, 40);
             this.uxImiePierwszeTextBox.Name = "uxImiePierwszeTextBox";
-            this.uxImiePierwszeTextBox.Size = new System.Drawing.Size(200, 20);
+            this.uxImiePierwszeTextBox.Size = new System.Drawing.Size(190, 20);
             this.uxImiePierwszeTextBox.TabIndex = 1;
             // 
             // uxNazwiskoLabel
@@ -79,9 +79,9 @@ namespace eDeklaracjeKlasyka
             // 
             // uxNazwiskoTextBox
             // 
-            this.uxNazwiskoTextBox.Location = new System.Drawing.Point(110, 68);
+            this.uxNazwiskoTextBox.Location = new System.Drawing.Point(120, 68);
             this.uxNazwiskoTextBox.Name = "uxNazwiskoTextBox";
-            this.uxNazwiskoTextBox.Size = new System.Drawing.Size(200, 20);
+            this.uxNazwiskoTextBox.Size = new System.Drawing.Size(190, 20);
             this.uxNazwiskoTextBox.TabIndex = 2;
             // 
             // uxDataUrodzeniaLabel
@@ -93,9 +93,9 @@ namespace eDeklaracjeKlasyka
             // 
             // uxDataUrodzeniaTextBox
             // 
-            this.uxDataUrodzeniaTextBox.Location = new System.Drawing.Point(110, 96);
+            this.uxDataUrodzeniaTextBox.Location = new System.Drawing.Point(120, 96);
             this.uxDataUrodzeniaTextBox.Name = "uxDataUrodzeniaTextBox";
-            this.uxDataUrodzeniaTextBox.Size = new System.Drawing.Size(200, 20);
+            this.uxDataUrodzeniaTextBox.Size = new System.Drawing.Size(190, 20);
             this.uxDataUrodzeniaTextBox.TabIndex = 3;
             // 
             // uxKwotaLabel
@@ -107,9 +107,9 @@ namespace eDeklaracjeKlasyka
             // 
             // uxKwotaTextBox
             // 
-            this.uxKwotaTextBox.Location = new System.Drawing.Point(110, 124);
+            this.uxKwotaTextBox.Location = new System.Drawing.Point(120, 124);
             this.uxKwotaTextBox.Name = "uxKwotaTextBox";
-            this.uxKwotaTextBox.Size = new System.Drawing.Size(200, 20);
+            this.uxKwotaTextBox.Size = new System.Drawing.Size(190, 20);
             this.uxKwotaTextBox.TabIndex = 4;
             // 
             // uxOKButton
