@@ -523,12 +523,7 @@ namespace eDeklaracjeKlasyka
         /// </summary>
         public static Icon LoadResourceIcon(string _resourceName)
         {
-            Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(_resourceName);
-            if (stream == null)
-            {
-                throw new Exception(string.Format("Brak zasobu: {0}", _resourceName));
-            }
-            return new Icon(stream);
+            return new Icon(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(_resourceName));
         }
 
         /// <summary>
