@@ -1882,7 +1882,7 @@ namespace eDeklaracjeKlasyka
                 // or by the same non-empty EDK path for files not yet converted.
                 foreach (PlikDeklaracji pd in lPlikDeklaracji)
                     foreach (PlikDeklaracji pdOld in uxDoWyslaniaListBox.Items)
-                        if (pdOld.xmlFName == pd.xmlFName ||
+                        if ((false == string.IsNullOrEmpty(pd.xmlFName) && pdOld.xmlFName == pd.xmlFName) ||
                             (false == string.IsNullOrEmpty(pd.klaFSpec) &&
                                 pd.klaFSpec == pdOld.klaFSpec))
                         {
@@ -1901,7 +1901,8 @@ namespace eDeklaracjeKlasyka
                     // to Zaznaczenie.
                     uxDoWyslaniaListBox.SetItemChecked(selNdx, pd.Zaznaczenie);
                     if (selectedPlikDeklaracji != null)
-                        if (pd.xmlFName == selectedPlikDeklaracji.xmlFName)
+                        if ((false == string.IsNullOrEmpty(pd.xmlFName) && pd.xmlFName == selectedPlikDeklaracji.xmlFName) ||
+                            (false == string.IsNullOrEmpty(pd.klaFSpec) && pd.klaFSpec == selectedPlikDeklaracji.klaFSpec))
                             uxDoWyslaniaListBox.SelectedItem = pd;
                     selNdx++;
                 }

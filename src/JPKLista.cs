@@ -1310,7 +1310,7 @@ namespace eDeklaracjeKlasyka {
             string szukaj2 = szukaj.ToUpper();
             bool found = false;
             if (_backward == false) {
-                for (int i = selNdx; i < _treeView.Nodes.Count; i++) {
+                for (int i = Math.Max(selNdx, 0); i < _treeView.Nodes.Count; i++) {
                     PlikJPK plik = _treeView.Nodes[i].Tag as PlikJPK;
                     if (plik.xmlFName.ToUpper().Contains(szukaj2)) {
                         _treeView.SelectedNode = _treeView.Nodes[i];
@@ -1493,11 +1493,11 @@ namespace eDeklaracjeKlasyka {
 
                 //Zachowaj stan zaznaczenia dla elementów
                 foreach (PlikJPK plik in plikList) {
-                    // Check state survives the reload by matching the old items by xmlFName, or by
-                    // the same non-empty klaFSpec. The && is evaluated before the ||.
+                    // Check state survives the reload by matching the old items by the same non-empty
+                    // xmlFName, or by the same non-empty klaFSpec.
                     foreach (object item in uxDoWyslaniaListBox.Items) {
                         PlikJPK itemPlik = item as PlikJPK;
-                        if (itemPlik.xmlFName == plik.xmlFName || !string.IsNullOrEmpty(plik.klaFSpec) && plik.klaFSpec == itemPlik.klaFSpec) {
+                        if (!string.IsNullOrEmpty(plik.xmlFName) && itemPlik.xmlFName == plik.xmlFName || !string.IsNullOrEmpty(plik.klaFSpec) && plik.klaFSpec == itemPlik.klaFSpec) {
                             plik.Zaznaczenie = itemPlik.Zaznaczenie;
                             break;
                         }
@@ -1513,7 +1513,7 @@ namespace eDeklaracjeKlasyka {
                     // Zaznaczenie. The selection is restored by name because the objects are new.
                     uxDoWyslaniaListBox.SetItemChecked(ndx, plik.Zaznaczenie);
                     //Przywróć focus
-                    if (selectedPlik != null && plik.xmlFName == selectedPlik.xmlFName) uxDoWyslaniaListBox.SelectedItem = plik;
+                    if (selectedPlik != null && (!string.IsNullOrEmpty(plik.xmlFName) && plik.xmlFName == selectedPlik.xmlFName || !string.IsNullOrEmpty(plik.klaFSpec) && plik.klaFSpec == selectedPlik.klaFSpec)) uxDoWyslaniaListBox.SelectedItem = plik;
                     ndx++;
                 }
             

@@ -552,10 +552,9 @@ namespace eDeklaracjeKlasyka
 
             XmlNamespaceManager nameSpaceMgr = new XmlNamespaceManager(_xmlDoc.NameTable);
             nameSpaceMgr.AddNamespace("ns", _xmlDoc.DocumentElement.NamespaceURI);
-            // The child is looked up without a namespace prefix, so it matches the element added
-            // by AddAutNode only while it has no namespace. After Authorize's rewrite to the podp
-            // namespace it is not found, and the method still returns true.
-            xmlNodeAut = _xmlDoc.SelectSingleNode("ns:Deklaracja/DaneAutoryzujace", nameSpaceMgr);
+            // Authorize rewrites the element into the podp namespace.
+            nameSpaceMgr.AddNamespace("podp", "http://e-deklaracje.mf.gov.pl/Repozytorium/Definicje/Podpis/");
+            xmlNodeAut = _xmlDoc.SelectSingleNode("ns:Deklaracja/podp:DaneAutoryzujace", nameSpaceMgr);
 
             return xmlNodeAut;
         }

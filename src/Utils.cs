@@ -176,7 +176,7 @@ namespace eDeklaracjeKlasyka
             {
                 case ".EDK":
                     Process proc = new Process();
-                    proc.StartInfo = new ProcessStartInfo("notepad.exe", _fSpec);
+                    proc.StartInfo = new ProcessStartInfo("notepad.exe", "\"" + _fSpec + "\"");
                     proc.Start();
                     if (_waitForExit == true)
                     {

@@ -79,8 +79,12 @@ namespace eDeklaracjeKlasyka.Tests
             {
                 PlikDeklaracji pd = Konwertuj(k, new[] { "DeklTyp=VAT7K", "DeklWer=14", "DeklRMDo=201706",
                     "Begin:OsobaNiefizyczna", "PelnaNazwa=Bez NIP", "End:OsobaNiefizyczna" });
+                // Jak przy odrzuconej wysyłce bez podpisu: autoryzacja dopisana, potem usunięta.
+                pd.Authorize("7770000002", "JAN", "KOWALSKI", new DateTime(1985, 1, 1), 1m);
                 Exception ex = Assert.ThrowsAny<Exception>(() => new CheckXML().CheckXMLBeforeSending(pd));
                 Assert.Contains("Brak numeru NIP", ex.Message);
+                pd.DeleteAuthorizationNode();
+                Assert.DoesNotContain("DaneAutoryzujace", File.ReadAllText(pd.xmlFSpec));
             }
         }
 

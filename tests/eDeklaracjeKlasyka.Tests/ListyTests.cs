@@ -51,6 +51,16 @@ namespace eDeklaracjeKlasyka.Tests
                 Assert.Equal(3, lista.CheckedItems.Count);
                 Wywolaj(okno, "DoWyslaniaOdznaczWszystkie");
                 Assert.Empty(lista.CheckedItems);
+
+                // Nieprzekonwertowane pliki: zaznaczenie i wybór przechodzą tylko na ten sam plik EDK.
+                foreach (string n in new[] { "d.EDK", "e.EDK", "f.EDK" }) k.Zapisz(n, Pomocnik.PIT11);
+                Wywolaj(okno, "DoWyslaniaLadujDane", false);
+                int d = lista.Items.Cast<PlikDeklaracji>().ToList().FindIndex(p => Path.GetFileName(p.klaFSpec) == "d.EDK");
+                lista.SetItemChecked(d, true);
+                lista.SelectedIndex = d;
+                Wywolaj(okno, "DoWyslaniaLadujDane", false);
+                Assert.Equal("d.EDK", Path.GetFileName(((PlikDeklaracji)lista.CheckedItems.Cast<object>().Single()).klaFSpec));
+                Assert.Equal("d.EDK", Path.GetFileName(((PlikDeklaracji)lista.SelectedItem).klaFSpec));
                 okno.Close();
             }
         }
@@ -74,6 +84,24 @@ namespace eDeklaracjeKlasyka.Tests
                 Assert.Contains("Komunikaty walidatora sprawdzającego plik wynikowy", log);
                 Assert.Contains("Na dokumencie [FV/1/2017] w polu [NIP] zapisano BRAK.", log);
                 Assert.Contains("Niepoprawny typ pliku JPK (PKPIR)", log);
+
+                k.Zapisz("w1.JPK", Pomocnik.JPKVAT);
+                k.Zapisz("w2.JPK", Pomocnik.JPKVAT);
+                Wywolaj(okno, "DoWyslaniaLadujDane", false);
+                lista.SetItemChecked(lista.Items.Cast<PlikJPK>().ToList().FindIndex(p => Path.GetFileName(p.klaFSpec) == "w1.JPK"), true);
+                Wywolaj(okno, "DoWyslaniaLadujDane", false);
+                Assert.Equal("w1.JPK", Path.GetFileName(((PlikJPK)lista.CheckedItems.Cast<object>().Single()).klaFSpec));
+
+                // Szukanie na zakładce drzewa bez wybranego pliku zaczyna od pierwszego węzła.
+                string wyslane = Directory.CreateDirectory(Path.Combine(k.Firma, "Wyslane")).FullName;
+                string xml = lista.Items.Cast<PlikJPK>().Single(p => string.IsNullOrEmpty(p.klaFSpec)).xmlFSpec;
+                File.Move(xml, Path.Combine(wyslane, Path.GetFileName(xml)));
+                Pomocnik.Kontrolka<TabControl>(okno, "uxTabControl").SelectedIndex = 1;
+                TreeView drzewo = Pomocnik.Kontrolka<TreeView>(okno, "uxWyslaneTreeView");
+                drzewo.SelectedNode = null;
+                okno.GetType().GetField("szukajTekstuWyslane", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, "jpk_vat");
+                Wywolaj(okno, "TreeViewSzukaj", 0);
+                Assert.Same(drzewo.Nodes[0], drzewo.SelectedNode);
                 okno.Close();
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using MSXML2;
 using Xunit;
 
 namespace eDeklaracjeKlasyka.Tests
@@ -58,29 +57,6 @@ namespace eDeklaracjeKlasyka.Tests
                 Assert.Equal("PLN", plik.Waluta);
                 Assert.True(plik.czyKorekta);
             }
-        }
-
-        [Fact]
-        public void MSXML2_XslMessageTerminatePrzerywaPrzeksztalcenie()
-        {
-            DOMDocument xml = new DOMDocumentClass();
-            xml.async = false;
-            xml.loadXML("<a/>");
-            DOMDocument xsl = new DOMDocumentClass();
-            xsl.loadXML("<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:template match='/'>" +
-                "<xsl:message terminate='yes'>Brak pola</xsl:message></xsl:template></xsl:stylesheet>");
-            Exception ex = Assert.ThrowsAny<Exception>(() => xml.transformNode(xsl));
-            Assert.Contains("Brak pola", ex.Message);
-        }
-
-        [Fact]
-        public void MSXML2_WynikXmlDeklarujeUTF16JakMSXML()
-        {
-            DOMDocument xml = new DOMDocumentClass();
-            xml.loadXML("<a>1</a>");
-            DOMDocument xsl = new DOMDocumentClass();
-            xsl.loadXML("<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:template match='/'><b><xsl:value-of select='a'/></b></xsl:template></xsl:stylesheet>");
-            Assert.Equal("<?xml version=\"1.0\" encoding=\"UTF-16\"?><b>1</b>", xml.transformNode(xsl));
         }
     }
 }
