@@ -1882,9 +1882,7 @@ namespace eDeklaracjeKlasyka
                 // or by the same non-empty EDK path for files not yet converted.
                 foreach (PlikDeklaracji pd in lPlikDeklaracji)
                     foreach (PlikDeklaracji pdOld in uxDoWyslaniaListBox.Items)
-                        if ((false == string.IsNullOrEmpty(pd.xmlFName) && pdOld.xmlFName == pd.xmlFName) ||
-                            (false == string.IsNullOrEmpty(pd.klaFSpec) &&
-                                pd.klaFSpec == pdOld.klaFSpec))
+                        if (pd.TenSamPlik(pdOld))
                         {
                             pd.Zaznaczenie = pdOld.Zaznaczenie;
                             break;
@@ -1901,8 +1899,7 @@ namespace eDeklaracjeKlasyka
                     // to Zaznaczenie.
                     uxDoWyslaniaListBox.SetItemChecked(selNdx, pd.Zaznaczenie);
                     if (selectedPlikDeklaracji != null)
-                        if ((false == string.IsNullOrEmpty(pd.xmlFName) && pd.xmlFName == selectedPlikDeklaracji.xmlFName) ||
-                            (false == string.IsNullOrEmpty(pd.klaFSpec) && pd.klaFSpec == selectedPlikDeklaracji.klaFSpec))
+                        if (pd.TenSamPlik(selectedPlikDeklaracji))
                             uxDoWyslaniaListBox.SelectedItem = pd;
                     selNdx++;
                 }

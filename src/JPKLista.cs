@@ -1497,7 +1497,7 @@ namespace eDeklaracjeKlasyka {
                     // xmlFName, or by the same non-empty klaFSpec.
                     foreach (object item in uxDoWyslaniaListBox.Items) {
                         PlikJPK itemPlik = item as PlikJPK;
-                        if (!string.IsNullOrEmpty(plik.xmlFName) && itemPlik.xmlFName == plik.xmlFName || !string.IsNullOrEmpty(plik.klaFSpec) && plik.klaFSpec == itemPlik.klaFSpec) {
+                        if (plik.TenSamPlik(itemPlik)) {
                             plik.Zaznaczenie = itemPlik.Zaznaczenie;
                             break;
                         }
@@ -1513,7 +1513,7 @@ namespace eDeklaracjeKlasyka {
                     // Zaznaczenie. The selection is restored by name because the objects are new.
                     uxDoWyslaniaListBox.SetItemChecked(ndx, plik.Zaznaczenie);
                     //Przywróć focus
-                    if (selectedPlik != null && (!string.IsNullOrEmpty(plik.xmlFName) && plik.xmlFName == selectedPlik.xmlFName || !string.IsNullOrEmpty(plik.klaFSpec) && plik.klaFSpec == selectedPlik.klaFSpec)) uxDoWyslaniaListBox.SelectedItem = plik;
+                    if (selectedPlik != null && plik.TenSamPlik(selectedPlik)) uxDoWyslaniaListBox.SelectedItem = plik;
                     ndx++;
                 }
             

@@ -311,6 +311,15 @@ namespace eDeklaracjeKlasyka
             get { return Path.GetFileNameWithoutExtension(this.mXmlSpec); }
         }
 
+        /// <summary>
+        /// Ten sam plik co _plik: ta sama niepusta nazwa XML albo ta sama niepusta ścieżka eksportu.
+        /// </summary>
+        public bool TenSamPlik(Plik _plik)
+        {
+            return (false == string.IsNullOrEmpty(xmlFName) && xmlFName == _plik.xmlFName) ||
+                (false == string.IsNullOrEmpty(klaFSpec) && klaFSpec == _plik.klaFSpec);
+        }
+
         public string GetRefXmlSpec()
         {
             // Drops the last four characters, which assumes an ".xml" extension; "a.xml" gives
