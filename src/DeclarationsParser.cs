@@ -20,10 +20,9 @@ namespace eDeklaracjeKlasyka
 
         protected void AddInfo(string _message, InfoType _infoType)
         {
-            // Messages are dictionary keys, so adding identical text twice throws
-            // ArgumentException. Calling Validate a second time on one instance repeats the start
-            // message.
-            mInfos.Add(_message, _infoType);
+            // Messages are dictionary keys, so identical text, such as the start message of a
+            // second Validate on one instance, is kept once.
+            mInfos[_message] = _infoType;
         }       
 
         public bool Validate()

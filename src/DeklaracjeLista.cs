@@ -160,7 +160,8 @@ namespace eDeklaracjeKlasyka
         }
 
         /// <summary>
-        /// Runs on load and again after every company change through LoadAll.
+        /// Runs on load and again after every company change through LoadAll, so each handler
+        /// here and in the other initializers is removed before it is subscribed.
         /// </summary>
         private void DoWyslaniaInicjalizacja()
         {
@@ -172,12 +173,17 @@ namespace eDeklaracjeKlasyka
 
             // While a filter control has focus, the auto-refresh timer is paused, so a tick cannot
             // reload the list during the user's edit.
+            uxDoWyslaniaFltTypyDeklaracjiComboBox.GotFocus -= uxDoWyslaniaFltTypyDeklaracjiComboBox_GotFocus;
             uxDoWyslaniaFltTypyDeklaracjiComboBox.GotFocus += uxDoWyslaniaFltTypyDeklaracjiComboBox_GotFocus;
+            uxDoWyslaniaFltTypyDeklaracjiComboBox.LostFocus -= uxDoWyslaniaFltTypyDeklaracjiComboBox_LostFocus;
             uxDoWyslaniaFltTypyDeklaracjiComboBox.LostFocus += uxDoWyslaniaFltTypyDeklaracjiComboBox_LostFocus;
+            uxDoWyslaniaFltRokNumericUpDown.GotFocus -= uxDoWyslaniaFltRokNumericUpDown_GotFocus;
             uxDoWyslaniaFltRokNumericUpDown.GotFocus += uxDoWyslaniaFltRokNumericUpDown_GotFocus;
+            uxDoWyslaniaFltRokNumericUpDown.LostFocus -= uxDoWyslaniaFltRokNumericUpDown_LostFocus;
             uxDoWyslaniaFltRokNumericUpDown.LostFocus += uxDoWyslaniaFltRokNumericUpDown_LostFocus;
 
             // ItemCheck keeps PlikDeklaracji.Zaznaczenie in step with each check box.
+            uxDoWyslaniaListBox.ItemCheck -= uxDoWyslaniaListBox_ItemCheck;
             uxDoWyslaniaListBox.ItemCheck += uxDoWyslaniaListBox_ItemCheck;
 
             // Passing true makes this first load convert new EDK files to XML, the same as a timer
@@ -191,6 +197,7 @@ namespace eDeklaracjeKlasyka
 
             // Subscribed after the first load and then called once by hand, so the button states
             // match the list that was just loaded.
+            uxDoWyslaniaListBox.ItemsChanged -= uxDoWyslaniaListBox_ItemsChanged;
             uxDoWyslaniaListBox.ItemsChanged += uxDoWyslaniaListBox_ItemsChanged;
             uxDoWyslaniaListBox_ItemsChanged(null, null);
         }
@@ -206,7 +213,9 @@ namespace eDeklaracjeKlasyka
             wyslaneFltTypDekl = TypDeklaracji.Brak;
             uxWyslaneFltRokNumericUpDown.Text = string.Empty;
 
+            uxWyslaneTreeView.NodesChanged -= uxWyslaneTreeView_NodesChanged;
             uxWyslaneTreeView.NodesChanged += uxWyslaneTreeView_NodesChanged;
+            uxWyslaneTreeView.AfterCheck -= uxWyslaneTreeView_AfterCheck;
             uxWyslaneTreeView.AfterCheck += uxWyslaneTreeView_AfterCheck;
 
             // Marked as pending so that the first visit to the tab loads it.
@@ -223,7 +232,9 @@ namespace eDeklaracjeKlasyka
             upoBledyFltTypDekl = TypDeklaracji.Brak;
             uxUPOBledyFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOBledyTreeView.NodesChanged -= uxUPOBledyTreeView_NodesChanged;
             uxUPOBledyTreeView.NodesChanged += uxUPOBledyTreeView_NodesChanged;
+            uxUPOBledyTreeView.AfterCheck -= uxUPOBledyTreeView_AfterCheck;
             uxUPOBledyTreeView.AfterCheck += uxUPOBledyTreeView_AfterCheck;
 
             upoBledyZalegleOdswiezanie = true;
@@ -239,7 +250,9 @@ namespace eDeklaracjeKlasyka
             upoOKFltTypDekl = TypDeklaracji.Brak;
             uxUPOOKFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOOKTreeView.NodesChanged -= uxUPOOKTreeView_NodesChanged;
             uxUPOOKTreeView.NodesChanged += uxUPOOKTreeView_NodesChanged;
+            uxUPOOKTreeView.AfterCheck -= uxUPOOKTreeView_AfterCheck;
             uxUPOOKTreeView.AfterCheck += uxUPOOKTreeView_AfterCheck;
 
             upoOKZalegleOdswiezanie = true;
@@ -255,7 +268,9 @@ namespace eDeklaracjeKlasyka
             upoArcFltTypDekl = TypDeklaracji.Brak;
             uxUPOArcFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOArcTreeView.NodesChanged -= uxUPOArcTreeView_NodesChanged;
             uxUPOArcTreeView.NodesChanged += uxUPOArcTreeView_NodesChanged;
+            uxUPOArcTreeView.AfterCheck -= uxUPOArcTreeView_AfterCheck;
             uxUPOArcTreeView.AfterCheck += uxUPOArcTreeView_AfterCheck;
 
             upoArcZalegleOdswiezanie = true;
@@ -322,9 +337,12 @@ namespace eDeklaracjeKlasyka
             }
 
             // Returning to the first tab restarts the timer only if it was running before it was
-            // paused.
+            // paused. The flag is then cleared, so a timer stopped later is not restarted.
             if (uxTabControl.SelectedIndex == 0 && doWyslaniaTimerEnabledBeforeAction)
+            {
                 uxDoWyslaniaTimerStartButton_Click(null, null);
+                doWyslaniaTimerEnabledBeforeAction = false;
+            }
         }
 
         #endregion
@@ -3204,9 +3222,10 @@ namespace eDeklaracjeKlasyka
             try
             {
                 WebBrowser wb = sender as WebBrowser;
-                // Prints once the page has loaded. Any failure is logged to the targets stored by
-                // the last DrukujUPO call.
+                // Prints once the page has loaded, then releases the browser made for this file.
+                // Any failure is logged to the targets stored by the last DrukujUPO call.
                 wb.Print();
+                wb.Dispose();
             }
             catch (Exception ex)
             {

@@ -134,18 +134,24 @@ namespace eDeklaracjeKlasyka {
 
         /// <summary>
         /// The items-changed handler is subscribed after the first load and then called directly,
-        /// so the button state matches the initial list.
+        /// so the button state matches the initial list. LoadAll runs again after a company change,
+        /// so each handler here and in the other initializers is removed before it is subscribed.
         /// </summary>
         private void DoWyslaniaInicjalizacja() {
             LadujTypyPlikowJPK(uxDoWyslaniaFltTypyPlikowJPKComboBox);
             doWyslaniaFltTypPlikowJPK = TypJPK.Brak;
             uxDoWyslaniaFltRokNumericUpDown.Text = string.Empty;
 
+            uxDoWyslaniaFltTypyPlikowJPKComboBox.GotFocus -= new EventHandler(uxDoWyslaniaFltTypyPlikowJPKComboBox_GotFocus);
             uxDoWyslaniaFltTypyPlikowJPKComboBox.GotFocus += new EventHandler(uxDoWyslaniaFltTypyPlikowJPKComboBox_GotFocus);
+            uxDoWyslaniaFltTypyPlikowJPKComboBox.LostFocus -= new EventHandler(uxDoWyslaniaFltTypyPlikowJPKComboBox_LostFocus);
             uxDoWyslaniaFltTypyPlikowJPKComboBox.LostFocus += new EventHandler(uxDoWyslaniaFltTypyPlikowJPKComboBox_LostFocus);
+            uxDoWyslaniaFltRokNumericUpDown.GotFocus -= new EventHandler(uxDoWyslaniaFltRokNumericUpDown_GotFocus);
             uxDoWyslaniaFltRokNumericUpDown.GotFocus += new EventHandler(uxDoWyslaniaFltRokNumericUpDown_GotFocus);
+            uxDoWyslaniaFltRokNumericUpDown.LostFocus -= new EventHandler(uxDoWyslaniaFltRokNumericUpDown_LostFocus);
             uxDoWyslaniaFltRokNumericUpDown.LostFocus += new EventHandler(uxDoWyslaniaFltRokNumericUpDown_LostFocus);
 
+            uxDoWyslaniaListBox.ItemCheck -= new ItemCheckEventHandler(uxDoWyslaniaListBox_ItemCheck);
             uxDoWyslaniaListBox.ItemCheck += new ItemCheckEventHandler(uxDoWyslaniaListBox_ItemCheck);
 
             DoWyslaniaLadujDane(true);
@@ -154,6 +160,7 @@ namespace eDeklaracjeKlasyka {
             // The timer starts only after the first load, so the first tick cannot overlap it.
             DoWyslaniaStartTimer();
 
+            uxDoWyslaniaListBox.ItemsChanged -= new EventHandler(uxDoWyslaniaListBox_ItemsChanged);
             uxDoWyslaniaListBox.ItemsChanged += new EventHandler(uxDoWyslaniaListBox_ItemsChanged);
             uxDoWyslaniaListBox_ItemsChanged(null, null);
         }
@@ -163,7 +170,9 @@ namespace eDeklaracjeKlasyka {
             wyslaneFltTypPlikowJPK = TypJPK.Brak;
             uxWyslaneFltRokNumericUpDown.Text = string.Empty;
 
+            uxWyslaneTreeView.NodesChanged -= new EventHandler(uxWyslaneTreeView_NodesChanged);
             uxWyslaneTreeView.NodesChanged += new EventHandler(uxWyslaneTreeView_NodesChanged);
+            uxWyslaneTreeView.AfterCheck -= new TreeViewEventHandler(uxWyslaneTreeView_AfterCheck);
             uxWyslaneTreeView.AfterCheck += new TreeViewEventHandler(uxWyslaneTreeView_AfterCheck);
 
             // The tab is marked pending, so it loads the first time it is opened.
@@ -176,7 +185,9 @@ namespace eDeklaracjeKlasyka {
             upoBledyFltTypPlikowJPK = TypJPK.Brak;
             uxUPOBledyFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOBledyTreeView.NodesChanged -= new EventHandler(uxUPOBledyTreeView_NodesChanged);
             uxUPOBledyTreeView.NodesChanged += new EventHandler(uxUPOBledyTreeView_NodesChanged);
+            uxUPOBledyTreeView.AfterCheck -= new TreeViewEventHandler(uxUPOBledyTreeView_AfterCheck);
             uxUPOBledyTreeView.AfterCheck += new TreeViewEventHandler(uxUPOBledyTreeView_AfterCheck);
             upoBledyZalegleOdswiezanie = true;
             if (uxTabControl.SelectedTab == uxTabUPOBledy) UPOBledyLadujDane();
@@ -187,7 +198,9 @@ namespace eDeklaracjeKlasyka {
             upoOKFltTypPlikowJPK = TypJPK.Brak;
             uxUPOOKFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOOKTreeView.NodesChanged -= new EventHandler(uxUPOOKTreeView_NodesChanged);
             uxUPOOKTreeView.NodesChanged += new EventHandler(uxUPOOKTreeView_NodesChanged);
+            uxUPOOKTreeView.AfterCheck -= new TreeViewEventHandler(uxUPOOKTreeView_AfterCheck);
             uxUPOOKTreeView.AfterCheck += new TreeViewEventHandler(uxUPOOKTreeView_AfterCheck);
             upoOKZalegleOdswiezanie = true;
             if (uxTabControl.SelectedTab == uxTabUPOOK) UPOOKLadujDane();
@@ -198,7 +211,9 @@ namespace eDeklaracjeKlasyka {
             upoArcFltTypPlikowJPK = TypJPK.Brak;
             uxUPOArcFltRokNumericUpDown.Text = string.Empty;
 
+            uxUPOArcTreeView.NodesChanged -= new EventHandler(uxUPOArcTreeView_NodesChanged);
             uxUPOArcTreeView.NodesChanged += new EventHandler(uxUPOArcTreeView_NodesChanged);
+            uxUPOArcTreeView.AfterCheck -= new TreeViewEventHandler(uxUPOArcTreeView_AfterCheck);
             uxUPOArcTreeView.AfterCheck += new TreeViewEventHandler(uxUPOArcTreeView_AfterCheck);
             upoArcZalegleOdswiezanie = true;
             if (uxTabControl.SelectedTab == uxTabUPOArchiwum) UPOArcLadujDane();
@@ -244,8 +259,11 @@ namespace eDeklaracjeKlasyka {
 
             }
 
-            //Jeżeli wybrano zakładkę "Do wysłania" załącz licznik
-            if (uxTabControl.SelectedIndex == 0 && doWyslaniaTimerEnabledBeforeAction) uxDoWyslaniaTimerStartButton_Click(null, null);
+            //Jeżeli wybrano zakładkę "Do wysłania" załącz licznik; flaga gaśnie, aby licznik zatrzymany później nie ruszył sam
+            if (uxTabControl.SelectedIndex == 0 && doWyslaniaTimerEnabledBeforeAction) {
+                uxDoWyslaniaTimerStartButton_Click(null, null);
+                doWyslaniaTimerEnabledBeforeAction = false;
+            }
         }
 
         /// <summary>
@@ -255,7 +273,7 @@ namespace eDeklaracjeKlasyka {
         private void JPKLista_KeyUp(object sender, KeyEventArgs e) {
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.Tab) {
                 //Jeżeli obowiązuje skrót przełączania kart, przełącz    
-                if (uxTabControl.SelectedIndex < 3) uxTabControl.SelectedIndex += 1;
+                if (uxTabControl.SelectedIndex < 4) uxTabControl.SelectedIndex += 1;
                 else uxTabControl.SelectedIndex = 0;
             } else if (e.Modifiers == Keys.Control && e.KeyCode == Keys.A) {
                 //Zaznacz wszystkie dokumenty
@@ -1826,6 +1844,9 @@ namespace eDeklaracjeKlasyka {
                 if (doWyslaniaTimerEnabledBeforeAction) uxDoWyslaniaTimerStartButton_Click(null, null);
             } else {
                 MessageBox.Show("Nie wybrano żadnego pliku", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                //Załącz licznik
+                if (doWyslaniaTimerEnabledBeforeAction) uxDoWyslaniaTimerStartButton_Click(null, null);
             }
         }
 
@@ -1847,8 +1868,12 @@ namespace eDeklaracjeKlasyka {
                     // example, sales with wersja printing as 3 gives "JpkVatSprzedaz_3".
                     string resourceCode = string.Format("JpkVat{0}_{1}", _rejestr == Rejestr.Sprzedazy ? "Sprzedaz" : "Zakup", plik.wersja.ToString());
                     string resStr = Utils.GetResourceByCode(resourceCode);
-                    // This exception is thrown outside any try block in this method.
-                    if (string.IsNullOrEmpty(resStr)) throw new Exception(string.Format("W zasobach brak pliku ze schemą do wydruku rejestru JPK ({0}).", resourceCode));
+                    // Without the stylesheet the register is not shown; the timer is restarted.
+                    if (string.IsNullOrEmpty(resStr)) {
+                        MessageBox.Show(string.Format("W zasobach brak pliku ze schemą do wydruku rejestru JPK ({0}).", resourceCode), "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        if (doWyslaniaTimerEnabledBeforeAction) uxDoWyslaniaTimerStartButton_Click(null, null);
+                        return;
+                    }
                     string xlFSpec = Utils.GetTempFileSpec("CDNJPK_", ".xsl");
                     File.WriteAllText(xlFSpec, resStr);
                     // Both temp files are listed in Globals.jpkTempFilesToDelete instead of being
@@ -2770,6 +2795,7 @@ namespace eDeklaracjeKlasyka {
             try {
                 WebBrowser myWebBrowser = sender as WebBrowser;
                 myWebBrowser.Print();
+                myWebBrowser.Dispose();
             } catch(Exception ex) {
                 Utils.AddLogEntry("Błąd drukowania UPO: " + ex.Message, printUPOLogTreeView, printUPOLogTreeNode, InfoType.Error, true);
             }

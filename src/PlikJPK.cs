@@ -82,9 +82,8 @@ namespace eDeklaracjeKlasyka
             ix = 1;
             typStr = eles[ix]; ix++;
             SetFileType(typStr);
-            // Drops the leading character of the version part, so "v1" gives 1 and "2" gives an
-            // empty string.
-            wersja = Convert.ToInt32(eles[ix].Substring(1).ToString()); ix++;
+            // Drops the leading "v" of the version part, so "v1" gives 1 and "2" gives 2.
+            wersja = Convert.ToInt32(eles[ix].TrimStart('v')); ix++;
             // Third part is taken as a currency only when it is 3 characters or empty; "PLN"
             // shifts the dates by one, "20101010" does not.
             bool czyWaluta = (eles[3].Length == 3 || eles[3].Length == 0);

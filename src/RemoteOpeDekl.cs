@@ -192,7 +192,10 @@ namespace eDeklaracjeKlasyka
             {
                 // These still-pending replies throw before any move, so the file and its ref stay
                 // in Wyslane and the next check can ask again. Each reply is matched on code and
-                // description text together.
+                // description text together. A reply with only an exception text has no
+                // description, which is taken as empty.
+                if (upoStatus.Description == null)
+                    upoStatus.Description = string.Empty;
                 if(upoStatus.Code == 301 && upoStatus.Description.Contains("Dokument w trakcie przetwarzania") == true)
                 {
                     throw new Exception("Dokument w trakcie przetwarzania, sprawdź wynik następnej weryfikacji dokumentu");

@@ -182,6 +182,7 @@ namespace eDeklaracjeKlasyka
                     {
                         proc.WaitForExit();
                     }
+                    proc.Dispose();
                     break;
                 default:
                     Process proc2 = new Process();
@@ -191,6 +192,7 @@ namespace eDeklaracjeKlasyka
                     {
                         proc2.WaitForExit();
                     }
+                    proc2.Dispose();
                     break;
             }   
 
@@ -437,8 +439,8 @@ namespace eDeklaracjeKlasyka
             if (newNode != null)
             {
                 // Top-level entries and errors become the selected node, so the tree shows the
-                // newest of them.
-                if (_parentNode == null || _infoType == InfoType.Error)
+                // newest of them; an entry under a parent may come without a tree view.
+                if (_logTreeView != null && (_parentNode == null || _infoType == InfoType.Error))
                 {
                     _logTreeView.SelectedNode = newNode;
                 }
@@ -496,7 +498,7 @@ namespace eDeklaracjeKlasyka
                 TreeNode nodeFile = null;
                 if (_parentNode != null)
                 {
-                    AddLogEntry(_fSpec, _logTreeView, _parentNode, InfoType.Info);
+                    nodeFile = AddLogEntry(_fSpec, _logTreeView, _parentNode, InfoType.Info);
                 }
                 try
                 {

@@ -4,16 +4,15 @@ using System.Windows.Forms;
 namespace eDeklaracjeKlasyka.Common
 {
     /// <summary>
-    /// TreeView adds a NodesChanged event raised from the list box notifications caught in WndProc
-    /// and from ClearNodes and AddNode.
+    /// TreeView adds a NodesChanged event raised from the tree view insert and delete messages
+    /// caught in WndProc and from ClearNodes and AddNode.
     /// </summary>
     class TreeViewEx : TreeView
     {
-        // http://msdn.microsoft.com/en-us/library/cc429610.aspx
-        const int LB_ADDSTRING = 0x0180;
-        const int LB_INSERTSTRING = 0x0181;
-        const int LB_DELETESTRING = 0x0182;
-        const int LB_RESETCONTENT = 0x0184;
+        // tree view messages (commctrl.h)
+        const int TVM_INSERTITEMA = 0x1100;
+        const int TVM_DELETEITEM = 0x1101;
+        const int TVM_INSERTITEMW = 0x1132;
 
         /// <summary>
         /// Starts with an empty handler so the event can be raised without a null check, even when
@@ -33,10 +32,9 @@ namespace eDeklaracjeKlasyka.Common
         protected override void WndProc(ref Message m)
         {
             if (
-                (m.Msg == (int)LB_ADDSTRING)
-                || (m.Msg == (int)LB_INSERTSTRING)
-                || (m.Msg == (int)LB_DELETESTRING)
-                || (m.Msg == (int)LB_RESETCONTENT))
+                (m.Msg == (int)TVM_INSERTITEMA)
+                || (m.Msg == (int)TVM_INSERTITEMW)
+                || (m.Msg == (int)TVM_DELETEITEM))
             {
                 // emulate native listchanged event
                 this.onNodesChanged(this, EventArgs.Empty);

@@ -173,6 +173,7 @@ namespace eDeklaracjeKlasyka.Tests
 
                 Validator v = new Validator(dobry);
                 Assert.True(v.Validate(), string.Join("; ", v.Infos.Keys));
+                Assert.True(v.Validate(), "drugie sprawdzenie tym samym obiektem");
                 Validator vz = new Validator(zly);
                 Assert.False(vz.Validate());
                 Assert.Equal(1, vz.ErrorCount);

@@ -26,6 +26,7 @@ namespace eDeklaracjeKlasyka.Tests
                 k.Zapisz("b.EDK", Pomocnik.PIT11);
                 k.Zapisz("c.EDK", Pomocnik.VAT7.Select(l => l.Replace("201705", "201801")).ToArray());
                 k.Zapisz("zly.EDK", "DeklTyp=VAT7", "DeklWer=13");
+                Globals.Timer = 60;
 
                 DeklaracjeLista okno = new DeklaracjeLista();
                 okno.Show();
@@ -61,6 +62,17 @@ namespace eDeklaracjeKlasyka.Tests
                 Wywolaj(okno, "DoWyslaniaLadujDane", false);
                 Assert.Equal("d.EDK", Path.GetFileName(((PlikDeklaracji)lista.CheckedItems.Cast<object>().Single()).klaFSpec));
                 Assert.Equal("d.EDK", Path.GetFileName(((PlikDeklaracji)lista.SelectedItem).klaFSpec));
+
+                // Po zmianie firmy (LoadAll jeszcze raz) wejście w filtr i wyjście z niego wznawia licznik.
+                Wywolaj(okno, "LoadAll");
+                ComboBox typ = Pomocnik.Kontrolka<ComboBox>(okno, "uxDoWyslaniaFltTypyDeklaracjiComboBox");
+                foreach (string zdarzenie in new[] { "OnGotFocus", "OnLostFocus" })
+                    typeof(Control).GetMethod(zdarzenie, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(typ, new object[] { EventArgs.Empty });
+                Assert.True(Pomocnik.Kontrolka<Timer>(okno, "uxDoWyslaniaTimer").Enabled);
+
+                // Wpis błędu pod węzłem bez drzewa logu trafia do pliku logu.
+                Utils.AddLogEntry("Błąd bez drzewa", null, new TreeNode(), InfoType.Error);
+                Assert.Contains("Błąd bez drzewa", File.ReadAllText(Directory.GetFiles(Path.Combine(k.Firma, "Log"), "*.log").Single()));
                 okno.Close();
             }
         }

@@ -57,6 +57,9 @@ namespace eDeklaracjeKlasyka.Tests
                 Assert.Equal("PLN", plik.Waluta);
                 Assert.True(plik.czyKorekta);
             }
+
+            // Nazwa pliku XML z wersją bez "v".
+            Assert.Equal(2, new PlikJPK("JPK_VAT_2_20170101_20170131_5250000001_K_20170201120000.xml", StatusPliku.DoWyslania).wersja);
         }
     }
 }

@@ -25,6 +25,7 @@ namespace eDeklaracjeKlasyka.Tests
             Environment.CurrentDirectory = Katalog;
             Globals.Firma = "Firma";
             Globals.zalogowany = true;
+            Globals.Timer = 0;
         }
 
         public string Zapisz(string _nazwa, params string[] _linie)
