@@ -259,9 +259,10 @@ namespace eDeklaracjeKlasyka {
 
             }
 
-            //Jeżeli wybrano zakładkę "Do wysłania" załącz licznik; flaga gaśnie, aby licznik zatrzymany później nie ruszył sam
+            //Jeżeli wybrano zakładkę "Do wysłania" załącz licznik
             if (uxTabControl.SelectedIndex == 0 && doWyslaniaTimerEnabledBeforeAction) {
                 uxDoWyslaniaTimerStartButton_Click(null, null);
+                // Cleared, so a timer stopped later is not restarted by the next return to this tab.
                 doWyslaniaTimerEnabledBeforeAction = false;
             }
         }
