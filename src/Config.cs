@@ -149,13 +149,13 @@ namespace eDeklaracjeKlasyka
                 }
                 catch
                 {
-                    SerwisEDeklaracji = "https://bramka.e-deklaracje.mf.gov.pl/";
+                    SerwisEDeklaracji = Globals.HTTPS_EDEKLARACJE_SERVICE_ADDRESS;
                     foundSerwisEDeklaracji = true;
                 }
             }
             if(foundSerwisEDeklaracji == false || string.IsNullOrEmpty(SerwisEDeklaracji) == true)
             {
-                SerwisEDeklaracji =  "https://bramka.e-deklaracje.mf.gov.pl/";
+                SerwisEDeklaracji =  Globals.HTTPS_EDEKLARACJE_SERVICE_ADDRESS;
             }
 
             if (foundSerwisJPK == false)
@@ -167,13 +167,13 @@ namespace eDeklaracjeKlasyka
                 }
                 catch
                 {
-                    SerwisJPK = "https://e-dokumenty.mf.gov.pl/";
+                    SerwisJPK = Globals.HTTPS_JPK_SERVICE_ADDRESS;
                     foundSerwisJPK = true;
                 }
             }
             if(foundSerwisJPK == false || string.IsNullOrEmpty(SerwisJPK))
             {
-                SerwisJPK = "https://e-dokumenty.mf.gov.pl/";
+                SerwisJPK = Globals.HTTPS_JPK_SERVICE_ADDRESS;
             }
 
             // A missing key maps to 0, which is Deklaracje here and Cyklicznie below.

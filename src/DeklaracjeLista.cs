@@ -1849,7 +1849,7 @@ namespace eDeklaracjeKlasyka
                         // contain them.
                         if (hasError && !string.IsNullOrEmpty(pd.klaFSpec))
                         {
-                            string pathErr = Path.Combine(Path.GetDirectoryName(pd.klaFSpec), "Bledy");
+                            string pathErr = Path.Combine(Path.GetDirectoryName(pd.klaFSpec), Globals.ERRORS_FOLDERNAME);
                             if (!Directory.Exists(pathErr))
                                 Directory.CreateDirectory(pathErr);
                             string destErrFName = Path.Combine(pathErr, Path.GetFileNameWithoutExtension(pd.klaFSpec) +
@@ -2297,7 +2297,7 @@ namespace eDeklaracjeKlasyka
                 List<PlikDeklaracji> lPlikDeklaracji = new List<PlikDeklaracji>();
                 // The folder is <current directory>\<Firma>\Wyslane. A missing folder gives an
                 // empty list, not an error.
-                string dir = Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), @"Wyslane");
+                string dir = Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME);
                 string[] files = null;
                 if (Directory.Exists(dir))
                     files = Directory.GetFiles(dir);
@@ -2518,7 +2518,7 @@ namespace eDeklaracjeKlasyka
 
                 List<PlikDeklaracji> lPlikDeklaracji = new List<PlikDeklaracji>();
                 // The folder is <current directory>\<Firma>\Wyslane\UPO - Bledy.
-                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), @"Wyslane"), @"UPO - Bledy");
+                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOERR_FOLDERNAME);
                 string[] files = null;
 
                 if (Directory.Exists(dir))
@@ -2759,7 +2759,7 @@ namespace eDeklaracjeKlasyka
 
                 List<PlikDeklaracji> lPlikDeklaracji = new List<PlikDeklaracji>();
                 // The folder is <current directory>\<Firma>\Wyslane\UPO - OK.
-                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), @"Wyslane"), @"UPO - OK");
+                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOOK_FOLDERNAME);
                 string[] files = null;
                 if (Directory.Exists(dir))
                     files = Directory.GetFiles(dir);
@@ -2993,7 +2993,7 @@ namespace eDeklaracjeKlasyka
 
                 List<PlikDeklaracji> lPlikDeklaracji = new List<PlikDeklaracji>();
                 // The folder is <current directory>\<Firma>\Wyslane\UPO - Archiwum.
-                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), @"Wyslane"), @"UPO - Archiwum");
+                string dir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOARC_FOLDERNAME);
                 string[] files = null;
                 if (Directory.Exists(dir))
                     files = Directory.GetFiles(dir);

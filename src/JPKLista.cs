@@ -1479,7 +1479,7 @@ namespace eDeklaracjeKlasyka {
                         if (byloBlad && !string.IsNullOrEmpty(plik.klaFSpec)) {
                             // Failed source files are moved into a Bledy subfolder next to them,
                             // so the next load or tick does not retry them endlessly.
-                            string bledyFspec = Path.Combine(Path.GetDirectoryName(plik.klaFSpec), "Bledy");
+                            string bledyFspec = Path.Combine(Path.GetDirectoryName(plik.klaFSpec), Globals.ERRORS_FOLDERNAME);
                             if (!Directory.Exists(bledyFspec)) Directory.CreateDirectory(bledyFspec);
                             // Colons from the timestamp are replaced with dots because Windows
                             // does not allow ":" in file names.
@@ -1875,7 +1875,7 @@ namespace eDeklaracjeKlasyka {
                         if (doWyslaniaTimerEnabledBeforeAction) uxDoWyslaniaTimerStartButton_Click(null, null);
                         return;
                     }
-                    string xlFSpec = Utils.GetTempFileSpec("CDNJPK_", ".xsl");
+                    string xlFSpec = Utils.GetTempFileSpec(Globals.JPK_FILE_PREFIX, ".xsl");
                     File.WriteAllText(xlFSpec, resStr);
                     // Both temp files are listed in Globals.jpkTempFilesToDelete instead of being
                     // deleted here, because the viewer still needs them after this method returns.
@@ -1891,7 +1891,7 @@ namespace eDeklaracjeKlasyka {
                     } else {
                         xmlStr = string.Format("<?xml-stylesheet type=\"text/xsl\" href=\"{0}\"?>", xlFSpec) + xmlStr;
                     }
-                    string jpkTempFile = Utils.GetTempFileSpec("CDNJPK_", ".xml");
+                    string jpkTempFile = Utils.GetTempFileSpec(Globals.JPK_FILE_PREFIX, ".xml");
                     File.WriteAllText(jpkTempFile, xmlStr);
                     Globals.jpkTempFilesToDelete.Add(jpkTempFile);
                     Utils.ViewFile(jpkTempFile, false);
@@ -1979,7 +1979,7 @@ namespace eDeklaracjeKlasyka {
                 List<PlikJPK> plikList = new List<PlikJPK>();
 
                 //Przeszukaj folder firmy w poszukiwaniu plików XML
-                string folderFspec = Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), "Wyslane");
+                string folderFspec = Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME);
                 string[] fSpecs = null;
                 if (Directory.Exists(folderFspec)) {
                     fSpecs = Directory.GetFiles(folderFspec);
@@ -2181,7 +2181,7 @@ namespace eDeklaracjeKlasyka {
                 List<PlikJPK> plikList = new List<PlikJPK>();
 
                 //Przeszukaj folder firmy w poszukiwaniu plików XML
-                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), "Wyslane"), "UPO - Bledy");
+                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOERR_FOLDERNAME);
                 string[] fSpecs = null;
                 if (Directory.Exists(folderFspec)) {
                     fSpecs = Directory.GetFiles(folderFspec);
@@ -2393,7 +2393,7 @@ namespace eDeklaracjeKlasyka {
                 List<PlikJPK> plikList = new List<PlikJPK>();
 
                 //Przeszukaj folder firmy w poszukiwaniu plików XML
-                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), "Wyslane"), "UPO - OK");
+                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOOK_FOLDERNAME);
                 string[] fSpecs = null;
                 if (Directory.Exists(folderFspec)) {
 
@@ -2594,7 +2594,7 @@ namespace eDeklaracjeKlasyka {
                 List<PlikJPK> plikList = new List<PlikJPK>();
 
                 //Przeszukaj folder firmy w poszukiwaniu plików XML
-                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), "Wyslane"), "UPO - Archiwum");
+                string folderFspec = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOARC_FOLDERNAME);
                 string[] fSpecs = null;
                 if (Directory.Exists(folderFspec)) {
 

@@ -399,7 +399,7 @@ namespace eDeklaracjeKlasyka
         public void CofnijDoWyslanychOczekujacych()
         {
             string xmlSpec = this.xmlFSpec;
-            string wyslaneDir = Path.Combine(Environment.CurrentDirectory + "\\" + Globals.Firma, "Wyslane");
+            string wyslaneDir = Path.Combine(Environment.CurrentDirectory + "\\" + Globals.Firma, Globals.XML_SENT_FOLDERNAME);
             string newXmlSpec = Path.Combine(wyslaneDir, Path.GetFileName(xmlSpec));
             string refXmlSpec = GetRefXmlSpec();
             string newRefXmlSpec = Path.Combine(wyslaneDir, Path.GetFileName(refXmlSpec));
@@ -415,7 +415,7 @@ namespace eDeklaracjeKlasyka
             string xmlSpec = this.xmlFSpec;
             // The archive folder is created when missing; the XML, reference and receipt are then
             // moved in that order, so a failure partway leaves later files behind.
-            string upoArcDir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), "Wyslane"), "UPO - Archiwum");
+            string upoArcDir = Path.Combine(Path.Combine(Path.Combine(Environment.CurrentDirectory, Globals.Firma), Globals.XML_SENT_FOLDERNAME), Globals.XML_UPOARC_FOLDERNAME);
             if (!Directory.Exists(upoArcDir))
             {
                 Directory.CreateDirectory(upoArcDir);

@@ -22,12 +22,12 @@ namespace eDeklaracjeKlasyka
             // The library log goes under the company folder, <current
             // directory>\<Globals.Firma>\Log, so Globals.Firma must already hold the company when
             // this runs.
-            string logPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, "Log"));
+            string logPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, Globals.LOG_FOLDERNAME));
             if (!Directory.Exists(logPath))
             {
                 Directory.CreateDirectory(logPath);
             }
-            eDeclaration.LogFilePath = Path.Combine(logPath, "EDeclaration.log");
+            eDeclaration.LogFilePath = Path.Combine(logPath, Globals.LOG_FILENAME);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace eDeklaracjeKlasyka
 
             string fSpec = _xmlFileSpec;
 
-            string sentDir = Path.Combine(Path.GetDirectoryName(fSpec), "Wyslane");
+            string sentDir = Path.Combine(Path.GetDirectoryName(fSpec), Globals.XML_SENT_FOLDERNAME);
             if (!Directory.Exists(sentDir))
             {
                 Directory.CreateDirectory(sentDir);
@@ -172,12 +172,12 @@ namespace eDeklaracjeKlasyka
 
             // This folder is created before the call because the receipt path handed to the
             // library points into it.
-            string okDir = sentDir + "\\" + "UPO - OK";
+            string okDir = sentDir + "\\" + Globals.XML_UPOOK_FOLDERNAME;
             if (!Directory.Exists(okDir))
             {
                 Directory.CreateDirectory(okDir);
             }
-            string errDir = sentDir+"\\"+"UPO - Bledy";
+            string errDir = sentDir+"\\"+Globals.XML_UPOERR_FOLDERNAME;
 
             string refNum = plik.GetRefNum();
             string upoXmlFileName = Path.GetFileNameWithoutExtension(fSpec)+".upo.xml";

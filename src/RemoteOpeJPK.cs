@@ -17,7 +17,7 @@ namespace eDeklaracjeKlasyka
         {
             // Per-company working folder under the current directory. Globals.Firma must already
             // be set here, because a null would make Path.Combine throw.
-            string myPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, "JPK - Wysylanie"));
+            string myPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, Globals.XML_JPK_SENDWORK_FOLDERNAME));
             if (!Directory.Exists(myPath))
             {
                 Directory.CreateDirectory(myPath);
@@ -49,7 +49,7 @@ namespace eDeklaracjeKlasyka
 
             string newFileSpec = _xmlFileSpec;
             string dirSpec = Path.GetDirectoryName(newFileSpec);
-            string monthDirSpec = Path.Combine(dirSpec, "Wyslane");
+            string monthDirSpec = Path.Combine(dirSpec, Globals.XML_SENT_FOLDERNAME);
             if (!Directory.Exists(monthDirSpec))
             {
                 Directory.CreateDirectory(monthDirSpec);
@@ -140,13 +140,13 @@ namespace eDeklaracjeKlasyka
 
             // The OK folder is created on every call, even when the status turns out not to be
             // 200.
-            string ok_dir = monthDirSpec + "\\UPO - OK";
+            string ok_dir = monthDirSpec + "\\" + Globals.XML_UPOOK_FOLDERNAME;
             if (!Directory.Exists(ok_dir))
             {
                 Directory.CreateDirectory(ok_dir);
             }
             
-            string err_dir = monthDirSpec + "\\UPO - Bledy";
+            string err_dir = monthDirSpec + "\\" + Globals.XML_UPOERR_FOLDERNAME;
             
             string refCode = plik.GetRefNum();
             string upoXmlFileName = Path.GetFileNameWithoutExtension(xmlFileSpec) + ".upo.xml";

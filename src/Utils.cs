@@ -446,7 +446,7 @@ namespace eDeklaracjeKlasyka
                 }
             }
 
-            string logPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, "Log"));
+            string logPath = Path.Combine(Environment.CurrentDirectory, Path.Combine(Globals.Firma, Globals.LOG_FOLDERNAME));
             if (!Directory.Exists(logPath))
             {
                 Directory.CreateDirectory(logPath);
