@@ -11,7 +11,7 @@ namespace eDeklaracjeKlasyka
         /// <summary>
         /// The .ico resource is read through Image.FromStream and cast to Bitmap.
         /// </summary>
-        public static System.Drawing.Bitmap Optima_Form32 { get { return Load1("eDeklaracjeKlasyka.Resources.i00optima32.ico"); } }
+        public static System.Drawing.Bitmap Optima_Form32 { get { return LoadResourceBitmap("eDeklaracjeKlasyka.Resources.i00optima32.ico"); } }
 
         public static System.Drawing.Icon i000optima32 { get { return Utils.LoadResourceIcon("eDeklaracjeKlasyka.Resources.i00optima32.ico"); } }
 
@@ -26,7 +26,7 @@ namespace eDeklaracjeKlasyka
         }
 
 
-        public static System.Drawing.Bitmap Load1(string _imageName)
+        public static System.Drawing.Bitmap LoadResourceBitmap(string _imageName)
         {
             System.Reflection.Assembly _asm = System.Reflection.Assembly.GetExecutingAssembly();
             // Yields null for a name not embedded in this assembly; FromStream then throws and the

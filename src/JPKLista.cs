@@ -666,11 +666,11 @@ namespace eDeklaracjeKlasyka {
         /// The action buttons are disabled while the list is empty.
         /// </summary>
         private void uxDoWyslaniaListBox_ItemsChanged(object sender, EventArgs e) {
-            bool enab = uxDoWyslaniaListBox.Items.Count == 0;
-            uxDoWyslaniaPodgladButton.Enabled = !enab;
-            uxDoWyslaniaUsunPlikiButton.Enabled = !enab;
-            uxDoWyslaniaZapiszNaNosnikDanychButton.Enabled = !enab;
-            uxDoWyslaniaPodpiszIWyslijPlikiButton.Enabled = !enab;
+            bool noItems = uxDoWyslaniaListBox.Items.Count == 0;
+            uxDoWyslaniaPodgladButton.Enabled = !noItems;
+            uxDoWyslaniaUsunPlikiButton.Enabled = !noItems;
+            uxDoWyslaniaZapiszNaNosnikDanychButton.Enabled = !noItems;
+            uxDoWyslaniaPodpiszIWyslijPlikiButton.Enabled = !noItems;
         }
 
         /// <summary>
@@ -857,10 +857,10 @@ namespace eDeklaracjeKlasyka {
         /// The buttons are disabled while the tree is empty.
         /// </summary>
         private void uxWyslaneTreeView_NodesChanged(object sender, EventArgs e) {
-            bool enab = (uxWyslaneTreeView.Nodes.Count == 0);
-            uxWyslanePodgladButton.Enabled = !enab;
-            uxWyslaneUsunPlikiButton.Enabled = !enab;
-            uxWyslanePobierzUPOButton.Enabled = !enab;
+            bool noItems = (uxWyslaneTreeView.Nodes.Count == 0);
+            uxWyslanePodgladButton.Enabled = !noItems;
+            uxWyslaneUsunPlikiButton.Enabled = !noItems;
+            uxWyslanePobierzUPOButton.Enabled = !noItems;
         }
 
         private void uxWyslaneTreeView_AfterCheck(object sender, TreeViewEventArgs e) {
@@ -940,10 +940,10 @@ namespace eDeklaracjeKlasyka {
         }
 
         private void uxUPOBledyTreeView_NodesChanged(object sender, EventArgs e) {
-            bool enab = (uxUPOBledyTreeView.Nodes.Count == 0);
-            uxUPOBledyPodgladButton.Enabled = !enab;
-            uxUPOBledyUsunPlikiButton.Enabled = !enab;
-            uxUPOBledyCofnijDoOczekujacychButton.Enabled = !enab;
+            bool noItems = (uxUPOBledyTreeView.Nodes.Count == 0);
+            uxUPOBledyPodgladButton.Enabled = !noItems;
+            uxUPOBledyUsunPlikiButton.Enabled = !noItems;
+            uxUPOBledyCofnijDoOczekujacychButton.Enabled = !noItems;
         }
 
         private void uxUPOBledyTreeView_AfterCheck(object sender, TreeViewEventArgs e) {
@@ -1021,10 +1021,10 @@ namespace eDeklaracjeKlasyka {
         }
 
         private void uxUPOOKTreeView_NodesChanged(object sender, EventArgs e) {
-            bool enab = (uxUPOOKTreeView.Nodes.Count == 0);
-            uxUPOOKPodgladButton.Enabled = !enab;
-            uxUPOOKPrzeniesDoArchiwumButton.Enabled = !enab;
-            uxUPOOKDrukujButton.Enabled = !enab;
+            bool noItems = (uxUPOOKTreeView.Nodes.Count == 0);
+            uxUPOOKPodgladButton.Enabled = !noItems;
+            uxUPOOKPrzeniesDoArchiwumButton.Enabled = !noItems;
+            uxUPOOKDrukujButton.Enabled = !noItems;
         }
 
         private void uxUPOOKTreeView_AfterCheck(object sender, TreeViewEventArgs e) {
@@ -1098,9 +1098,9 @@ namespace eDeklaracjeKlasyka {
         }
 
         private void uxUPOArcTreeView_NodesChanged(object sender, EventArgs e) {
-            bool enab = (uxUPOArcTreeView.Nodes.Count == 0);
-            uxUPOArcPodgladButton.Enabled = !enab;
-            uxUPOArcDrukujButton.Enabled = !enab;
+            bool noItems = (uxUPOArcTreeView.Nodes.Count == 0);
+            uxUPOArcPodgladButton.Enabled = !noItems;
+            uxUPOArcDrukujButton.Enabled = !noItems;
         }
 
         private void uxUPOArcTreeView_AfterCheck(object sender, TreeViewEventArgs e) {
@@ -1326,12 +1326,12 @@ namespace eDeklaracjeKlasyka {
             }
             if (string.IsNullOrEmpty(szukaj)) return false;
             // Both sides are upper-cased, which makes the match ignore case.
-            string szukaj2 = szukaj.ToUpper();
+            string szukajUpper = szukaj.ToUpper();
             bool found = false;
             if (_backward == false) {
                 for (int i = Math.Max(selNdx, 0); i < _treeView.Nodes.Count; i++) {
                     PlikJPK plik = _treeView.Nodes[i].Tag as PlikJPK;
-                    if (plik.xmlFName.ToUpper().Contains(szukaj2)) {
+                    if (plik.xmlFName.ToUpper().Contains(szukajUpper)) {
                         _treeView.SelectedNode = _treeView.Nodes[i];
                         found = true;
                         break;
@@ -1340,7 +1340,7 @@ namespace eDeklaracjeKlasyka {
             } else {
                 for (int i = selNdx; i >= 0; i--) {
                     PlikJPK plik = _treeView.Nodes[i].Tag as PlikJPK;
-                    if (plik.xmlFName.ToUpper().Contains(szukaj2)) {
+                    if (plik.xmlFName.ToUpper().Contains(szukajUpper)) {
                         _treeView.SelectedNode = _treeView.Nodes[i];
                         found = true;
                         break;
@@ -1392,16 +1392,16 @@ namespace eDeklaracjeKlasyka {
                 string[] fSpecs = Directory.GetFiles(folderFspec);
                 foreach (string fSpec in fSpecs) {
                     //Wstępne odrzucenie plików wg rozszerzenia
-                    string extench = Path.GetExtension(fSpec).ToUpper();
+                    string fileExt = Path.GetExtension(fSpec).ToUpper();
                     // Only .JPK source files and .XML files are considered. The extension is
                     // upper-cased, so the match ignores case.
-                    if (extench != ".JPK" && extench != ".XML") continue;
+                    if (fileExt != ".JPK" && fileExt != ".XML") continue;
 
                     //Wstępne odrzucenie pliku z rozszerzeniem xml, który nie jest plikiem JPK po konwersji K2O
                     string fName = Path.GetFileNameWithoutExtension(fSpec).ToUpper();
                     // "_K2O" XML files are helper files created next to a converted file. They are
                     // deleted with their main file and never listed on their own.
-                    if (extench == ".XML" && fName.Contains("_K2O")) continue;
+                    if (fileExt == ".XML" && fName.Contains("_K2O")) continue;
 
                     //Wstępne odrzucenie pliku z rozszerzeniem xml, który nie sprawa wrażenia pliku JPKa
                     if (Path.GetExtension(fSpec).ToUpper() == ".XML" && !Utils.IsJPKXMLFile(fName)) continue;
@@ -1910,18 +1910,18 @@ namespace eDeklaracjeKlasyka {
         }
         
         /// <summary>
-        /// Blocks the calling thread. It sleeps totalCo + 1 times 500 ms because the loop runs
-        /// while the counter is &lt;= totalCo. For example, czasOczekiwania = 5 gives totalCo = 10,
-        /// which means 11 sleeps, 5.5 s.
+        /// Blocks the calling thread. It sleeps maksymalnaLiczbaOdczekan + 1 times 500 ms because
+        /// the loop runs while the counter is &lt;= maksymalnaLiczbaOdczekan. For example,
+        /// czasOczekiwania = 5 gives 10, which means 11 sleeps, 5.5 s.
         /// </summary>
         public static void Czekaj(int czasOczekiwania) {
-            int poczatekCzasuOczekiwania = 0;
-            int Co = 500; //500 miliseconds = 0.5 second refresh
-            int totalCo = ((1000 * czasOczekiwania) / Co);
+            int liczbaOdczekan = 0;
+            int czestotliwosc = 500; //500 miliseconds = 0.5 second refresh
+            int maksymalnaLiczbaOdczekan = ((1000 * czasOczekiwania) / czestotliwosc);
             do {
-                System.Threading.Thread.Sleep(Co);
-                poczatekCzasuOczekiwania++;
-            } while (poczatekCzasuOczekiwania <= totalCo);
+                System.Threading.Thread.Sleep(czestotliwosc);
+                liczbaOdczekan++;
+            } while (liczbaOdczekan <= maksymalnaLiczbaOdczekan);
         }
 
         /// <summary>
@@ -1985,8 +1985,8 @@ namespace eDeklaracjeKlasyka {
                     fSpecs = Directory.GetFiles(folderFspec);
                     foreach (string fSpec in fSpecs) {
                         //Wstępne odrzucenie plików wg rozszerzenia
-                        string extench = Path.GetExtension(fSpec).ToUpper();
-                        if (extench != ".XML") continue;
+                        string fileExt = Path.GetExtension(fSpec).ToUpper();
+                        if (fileExt != ".XML") continue;
 
                         //Wstępne odrzucenie plików referencji
                         string fName = Path.GetFileName(fSpec).ToUpper();
@@ -2187,8 +2187,8 @@ namespace eDeklaracjeKlasyka {
                     fSpecs = Directory.GetFiles(folderFspec);
                     foreach (string fSpec in fSpecs) {
                         //Wstępne odrzucenie plików wg rozszerzenia
-                        string extench = Path.GetExtension(fSpec).ToUpper();
-                        if (extench != ".XML") continue;
+                        string fileExt = Path.GetExtension(fSpec).ToUpper();
+                        if (fileExt != ".XML") continue;
 
                         //Wstępne odrzucenie plików innych niż kwalifikowane
                         string fName = Path.GetFileName(fSpec).ToUpper();
@@ -2400,8 +2400,8 @@ namespace eDeklaracjeKlasyka {
                     fSpecs = Directory.GetFiles(folderFspec);
                     foreach (string fSpec in fSpecs) {
                         //Wstępne odrzucenie plików wg rozszerzenia
-                        string extench = Path.GetExtension(fSpec).ToUpper();
-                        if (extench != ".XML") continue;
+                        string fileExt = Path.GetExtension(fSpec).ToUpper();
+                        if (fileExt != ".XML") continue;
 
                         //Wstępne odrzucenie plików innych niż kwalifikowane
                         string fName = Path.GetFileName(fSpec).ToUpper();
@@ -2601,8 +2601,8 @@ namespace eDeklaracjeKlasyka {
                     fSpecs = Directory.GetFiles(folderFspec);
                     foreach (string fSpec in fSpecs) {
                         //Wstępne odrzucenie plików wg rozszerzenia
-                        string extench = Path.GetExtension(fSpec).ToUpper();
-                        if (extench != ".XML") continue;
+                        string fileExt = Path.GetExtension(fSpec).ToUpper();
+                        if (fileExt != ".XML") continue;
 
                         //Wstępne odrzucenie plików innych niż kwalifikowane
                         string fName = Path.GetFileName(fSpec).ToUpper();

@@ -177,7 +177,7 @@ namespace eDeklaracjeKlasyka
             List<PodmiotOperacji> podmiotOperacjaList = new List<PodmiotOperacji>();
 
             XmlDocument xmlDoc = NewXmlDoc();
-            XmlNode tagucxzxzNode = xmlDoc.DocumentElement;
+            XmlNode rootNode = xmlDoc.DocumentElement;
 
             string typStr = "?";
             int wersja = 0;
@@ -186,7 +186,7 @@ namespace eDeklaracjeKlasyka
             // array.
             XmlNode[] parentNode = new XmlNode[8];
             int depth = 0;
-            parentNode[depth] = tagucxzxzNode;
+            parentNode[depth] = rootNode;
             XmlNode curParentNode = null;
             // For example, prefix "Dekl" makes the type and version keys DEKLTYP and DEKLWER,
             // compared without case.
@@ -201,10 +201,10 @@ namespace eDeklaracjeKlasyka
                     //teraz nowe podmiot\operacja
                     podmiotOperacjaList.Add(new PodmiotOperacji(xmlDoc, typStr, wersja));
                     xmlDoc = NewXmlDoc();
-                    tagucxzxzNode = xmlDoc.DocumentElement;
+                    rootNode = xmlDoc.DocumentElement;
                     // Only the root slot is repointed. depth and curParentNode carry over, so a
                     // header is expected only outside any Begin: block.
-                    parentNode[0] = tagucxzxzNode;
+                    parentNode[0] = rootNode;
                 }
                 
                 // Lines shorter than two characters and lines starting with "[" or "=" are
@@ -268,7 +268,7 @@ namespace eDeklaracjeKlasyka
                                     }
                                     else
                                     {
-                                        ConvertKLA2FlatKlaXML_ConvertLineDedicatedProps(tagName, tagValue, xmlDoc, tagucxzxzNode);
+                                        ConvertKLA2FlatKlaXML_ConvertLineDedicatedProps(tagName, tagValue, xmlDoc, rootNode);
                                     }
 
                                     // Type and version lines are also kept as elements, like every
@@ -277,7 +277,7 @@ namespace eDeklaracjeKlasyka
                                     nn.InnerText = tagValue;
                                     if (curParentNode == null)
                                     {
-                                        tagucxzxzNode.AppendChild(nn);
+                                        rootNode.AppendChild(nn);
                                     }
                                     else
                                     {

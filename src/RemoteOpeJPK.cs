@@ -49,24 +49,24 @@ namespace eDeklaracjeKlasyka
 
             string newFileSpec = _xmlFileSpec;
             string dirSpec = Path.GetDirectoryName(newFileSpec);
-            string monthDirSpec = Path.Combine(dirSpec, Globals.XML_SENT_FOLDERNAME);
-            if (!Directory.Exists(monthDirSpec))
+            string sentDir = Path.Combine(dirSpec, Globals.XML_SENT_FOLDERNAME);
+            if (!Directory.Exists(sentDir))
             {
-                Directory.CreateDirectory(monthDirSpec);
+                Directory.CreateDirectory(sentDir);
             }
 
             // For example, C:\F\JPK.xml gives C:\F\Wyslane\JPK.xml and C:\F\Wyslane\JPK.ref.xml.
-            string newKlaFSpec = Path.Combine(monthDirSpec, Path.GetFileName(newFileSpec));
-            string newRefXmlFSpec = Path.Combine(monthDirSpec, Path.GetFileNameWithoutExtension(newKlaFSpec) + ".ref.xml");
+            string newXmlFSpec = Path.Combine(sentDir, Path.GetFileName(newFileSpec));
+            string newRefXmlFSpec = Path.Combine(sentDir, Path.GetFileNameWithoutExtension(newXmlFSpec) + ".ref.xml");
 
             // Both targets are checked before any upload, so sending the same name again fails
             // without contacting the service.
             if (File.Exists(newRefXmlFSpec)) {
                 throw new Exception(string.Format("Plik (REF) o docelowej nazwie już istnieje: {0}.", newRefXmlFSpec));
             }
-            if (File.Exists(newKlaFSpec))
+            if (File.Exists(newXmlFSpec))
             {
-                throw new Exception(string.Format("Plik o docelowej nazwie już istnieje: {0}.", newKlaFSpec));
+                throw new Exception(string.Format("Plik o docelowej nazwie już istnieje: {0}.", newXmlFSpec));
             }
 
             try
@@ -112,7 +112,7 @@ namespace eDeklaracjeKlasyka
 
             // The source moves only after the upload succeeded and its ref file was saved. If this
             // move throws, the ref file remains and the next send stops at the duplicate check.
-            File.Move(_xmlFileSpec, newKlaFSpec);
+            File.Move(_xmlFileSpec, newXmlFSpec);
         }
 
         //-------
@@ -130,7 +130,7 @@ namespace eDeklaracjeKlasyka
             string xmlFileSpec = _xmlFileSpec;
             // The file is expected to sit in the Wyslane folder created by SendFile. OK and error
             // folders are made beside it.
-            string monthDirSpec = Path.GetDirectoryName(xmlFileSpec);
+            string sentDir = Path.GetDirectoryName(xmlFileSpec);
 
             Plik plik = new Plik(xmlFileSpec, StatusPliku.Wyslane, _tryb);
             string refXmlFSpec = plik.GetRefXmlSpec();
@@ -140,13 +140,13 @@ namespace eDeklaracjeKlasyka
 
             // The OK folder is created on every call, even when the status turns out not to be
             // 200.
-            string ok_dir = monthDirSpec + "\\" + Globals.XML_UPOOK_FOLDERNAME;
+            string ok_dir = sentDir + "\\" + Globals.XML_UPOOK_FOLDERNAME;
             if (!Directory.Exists(ok_dir))
             {
                 Directory.CreateDirectory(ok_dir);
             }
             
-            string err_dir = monthDirSpec + "\\" + Globals.XML_UPOERR_FOLDERNAME;
+            string err_dir = sentDir + "\\" + Globals.XML_UPOERR_FOLDERNAME;
             
             string refCode = plik.GetRefNum();
             string upoXmlFileName = Path.GetFileNameWithoutExtension(xmlFileSpec) + ".upo.xml";
