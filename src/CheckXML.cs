@@ -20,11 +20,7 @@ namespace eDeklaracjeKlasyka
 		{
 		return;
 		}
-	try{
-		TransformXmlWithXsl_COM(_pd.xmlFSpec, _schema);
-		} catch(Exception ex) {
-			throw ex;
-		}
+	TransformXmlWithXsl_COM(_pd.xmlFSpec, _schema);
 
 	}	  
 

@@ -274,11 +274,11 @@ namespace eDeklaracjeKlasyka
                 defNode.AppendChild(childNode);
 
                 childNode = xmlDoc.CreateNode(XmlNodeType.Element, "SerwisEDeklaracji", string.Empty);
-                childNode.InnerText = Convert.ToString(SerwisEDeklaracji);
+                childNode.InnerText = SerwisEDeklaracji;
                 defNode.AppendChild(childNode);
 
                 childNode = xmlDoc.CreateNode(XmlNodeType.Element, "SerwisJPK", string.Empty);
-                childNode.InnerText = Convert.ToString(SerwisJPK);
+                childNode.InnerText = SerwisJPK;
                 defNode.AppendChild(childNode);
 
                 childNode = xmlDoc.CreateNode(XmlNodeType.Element, "OknoStartowe", string.Empty);

@@ -32,11 +32,11 @@ namespace eDeklaracjeKlasyka
             // value.
             if (!NetworkInterface.GetIsNetworkAvailable())
             {
-                AddInfo(string.Format("Brak połączenia z internetem. Nie można sprawdzić poprawności pliku."),
+                AddInfo("Brak połączenia z internetem. Nie można sprawdzić poprawności pliku.",
                     InfoType.Warning);
                 return false;
             }
-            AddInfo(String.Format("Sprawdzanie poprawności struktury pliku"), InfoType.Info);
+            AddInfo("Sprawdzanie poprawności struktury pliku", InfoType.Info);
             errorCount = 0;
             XmlReaderSettings settings = new XmlReaderSettings();
 
@@ -55,7 +55,7 @@ namespace eDeklaracjeKlasyka
                 while (reader.Read())
                 {
                 }
-                if (IsOk) AddInfo(String.Format("Zakończono sprawdzanie poprawności pliku. Struktura jest poprawna."), InfoType.Info);
+                if (IsOk) AddInfo("Zakończono sprawdzanie poprawności pliku. Struktura jest poprawna.", InfoType.Info);
                 else AddInfo(String.Format("Plik ma błędną strukturę. Ilość znalezionych błędów: {0}.", errorCount), InfoType.Error);
             }
 
@@ -219,7 +219,7 @@ namespace eDeklaracjeKlasyka
             }
             if (elemN >= 2)
             {
-                wersja = Convert.ToInt32(sp[1].Substring(1).ToString());
+                wersja = Convert.ToInt32(sp[1].Substring(1));
             }
             if (elemN >= 3)
             {
@@ -238,7 +238,7 @@ namespace eDeklaracjeKlasyka
             }
             if (elemN >= 4) Identyfikator = sp[3];
             // Only "K" marks a correction; any other text counts as original.
-            if (elemN >= 5) czyKorekta = (sp[4] == "K" ? true : false);
+            if (elemN >= 5) czyKorekta = sp[4] == "K";
         }
 
         protected override string ComputeXmlName()

@@ -1687,7 +1687,6 @@ namespace eDeklaracjeKlasyka
         /// </summary>
         private bool TreeViewSzukajOd(TreeView _treeView, int _selNdx, bool _backward)
         {
-            int selNdx = _selNdx;
             string szukajTekstu = string.Empty;
             switch (uxTabControl.SelectedIndex)
             {
@@ -1714,7 +1713,7 @@ namespace eDeklaracjeKlasyka
             bool foundNode = false;
             if (!_backward)
             {
-                for (int i = Math.Max(selNdx, 0); i < _treeView.Nodes.Count; i++)
+                for (int i = Math.Max(_selNdx, 0); i < _treeView.Nodes.Count; i++)
                 {
                     // Relies on every top-level node carrying a PlikDeklaracji.
                     PlikDeklaracji pd = _treeView.Nodes[i].Tag as PlikDeklaracji;
@@ -1728,7 +1727,7 @@ namespace eDeklaracjeKlasyka
             }
             else
             {
-                for (int i = selNdx; i >= 0; i--)
+                for (int i = _selNdx; i >= 0; i--)
                 {
                     PlikDeklaracji pd = _treeView.Nodes[i].Tag as PlikDeklaracji;
                     if (pd.xmlFName.ToUpper().Contains(txt))
@@ -2006,14 +2005,13 @@ namespace eDeklaracjeKlasyka
         /// </summary>
         private bool DoWyslaniaSzukajOd(int _selNdx, bool _backward)
         {
-            int selNdx = _selNdx;
             // The match ignores case and is tested against the XML file name.
             string txt = szukajTekstuDoWyslania.ToUpper();
 
             bool foundItem = false;
             if (!_backward)
             {
-                for (int i = selNdx; i < uxDoWyslaniaListBox.Items.Count; i++)
+                for (int i = _selNdx; i < uxDoWyslaniaListBox.Items.Count; i++)
                 {
                     PlikDeklaracji pd = uxDoWyslaniaListBox.Items[i] as PlikDeklaracji;
                     if (pd.xmlFName.ToUpper().Contains(txt))
@@ -2026,7 +2024,7 @@ namespace eDeklaracjeKlasyka
             }
             else
             {
-                for (int i = selNdx; i >= 0; i--)
+                for (int i = _selNdx; i >= 0; i--)
                 {
                     PlikDeklaracji pd = uxDoWyslaniaListBox.Items[i] as PlikDeklaracji;
                     if (pd.xmlFName.ToUpper().Contains(txt))
@@ -2473,7 +2471,7 @@ namespace eDeklaracjeKlasyka
                     }
                     catch (Exception ex)
                     {
-                        Utils.AddLogEntry(string.Format("{0}", ex.Message), uxWyslaneLogTreeView, _thisNode, InfoType.Error);
+                        Utils.AddLogEntry(ex.Message, uxWyslaneLogTreeView, _thisNode, InfoType.Error);
                         // The error tab is marked to reload on its next visit.
                         upoBledyZalegleOdswiezanie = true;
                         _parentLogNode.ForeColor = Color.Red;
@@ -3169,8 +3167,7 @@ namespace eDeklaracjeKlasyka
 
             try
             {
-                string xmlUpo = _fSpec;
-                string upoData = File.ReadAllText(xmlUpo);
+                string upoData = File.ReadAllText(_fSpec);
                 // Elements with the ds: and xades: prefixes lose their prefix before parsing, so
                 // they reach the XSLT without those prefixes.
                 upoData = upoData.Replace(@"<ds:", @"<").Replace(@"</ds:", @"</").Replace(@"<xades:", @"<").Replace(@"</xades:", @"</");

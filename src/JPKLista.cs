@@ -1307,7 +1307,6 @@ namespace eDeklaracjeKlasyka {
         /// is not searched.
         /// </summary>
         private bool TreeViewSzukajOd(TreeView _treeView, int _selNdx, bool _backward) {
-            int selNdx = _selNdx;
 
             string szukaj = string.Empty;
             switch (uxTabControl.SelectedIndex) {
@@ -1329,7 +1328,7 @@ namespace eDeklaracjeKlasyka {
             string szukajUpper = szukaj.ToUpper();
             bool found = false;
             if (_backward == false) {
-                for (int i = Math.Max(selNdx, 0); i < _treeView.Nodes.Count; i++) {
+                for (int i = Math.Max(_selNdx, 0); i < _treeView.Nodes.Count; i++) {
                     PlikJPK plik = _treeView.Nodes[i].Tag as PlikJPK;
                     if (plik.xmlFName.ToUpper().Contains(szukajUpper)) {
                         _treeView.SelectedNode = _treeView.Nodes[i];
@@ -1338,7 +1337,7 @@ namespace eDeklaracjeKlasyka {
                     }
                 }
             } else {
-                for (int i = selNdx; i >= 0; i--) {
+                for (int i = _selNdx; i >= 0; i--) {
                     PlikJPK plik = _treeView.Nodes[i].Tag as PlikJPK;
                     if (plik.xmlFName.ToUpper().Contains(szukajUpper)) {
                         _treeView.SelectedNode = _treeView.Nodes[i];
@@ -1603,14 +1602,13 @@ namespace eDeklaracjeKlasyka {
         }
 
         private bool DoWyslaniaSzukajOd(int _selNdx, bool _backward) {
-            int selNdx = _selNdx;
 
             // The search term is upper-cased here and each file name in the loop, so case is
             // ignored.
             string szukaj = szukajTekstuDoWyslania.ToUpper();
             bool found = false;
             if (_backward == false) {
-                for (int i = selNdx; i < uxDoWyslaniaListBox.Items.Count; i++) {
+                for (int i = _selNdx; i < uxDoWyslaniaListBox.Items.Count; i++) {
                     PlikJPK plik = uxDoWyslaniaListBox.Items[i] as PlikJPK;
                     if (plik.xmlFName.ToUpper().Contains(szukaj)) {
                         uxDoWyslaniaListBox.SelectedIndex = i;
@@ -1619,7 +1617,7 @@ namespace eDeklaracjeKlasyka {
                     }
                 }
             } else {
-                for (int i = selNdx; i >= 0; i--) {
+                for (int i = _selNdx; i >= 0; i--) {
                     PlikJPK plik = uxDoWyslaniaListBox.Items[i] as PlikJPK;
                     if (plik.xmlFName.ToUpper().Contains(szukaj)) {
                         uxDoWyslaniaListBox.SelectedIndex = i;
@@ -2137,7 +2135,7 @@ namespace eDeklaracjeKlasyka {
                     } catch(Exception ex) {
                         // The "UPO - błędy" tab is marked only when a request throws. "UPO - OK"
                         // is marked after the loop in every case.
-                        Utils.AddLogEntry(string.Format("{0}", ex.Message), uxWyslaneLogTreeView, childNode, InfoType.Error, true);
+                        Utils.AddLogEntry(ex.Message, uxWyslaneLogTreeView, childNode, InfoType.Error, true);
                         //Odśwież widok "UPO - błędy" przy następnym wywołaniu
                         upoBledyZalegleOdswiezanie = true;
                         parentNode.ForeColor = System.Drawing.Color.Red;
@@ -2738,8 +2736,7 @@ namespace eDeklaracjeKlasyka {
         private void DrukujUPO(string _fSpec, TreeView _logTreeView, TreeNode _parentLogNode) {
             if (File.Exists(_fSpec)) {
                 try {
-                    string fSpec = _fSpec;
-                    string xml = File.ReadAllText(fSpec);
+                    string xml = File.ReadAllText(_fSpec);
                     //Wstępnie usuń deklaracje, które powodują błędy
                     xml = xml.Replace("<ds:", "<");
                     xml = xml.Replace("</ds:", "</");
@@ -2749,7 +2746,7 @@ namespace eDeklaracjeKlasyka {
                     myWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(myWebBrowser_DocumentCompleted);
 
                     //Pobierz xml
-                    MSXML2.DOMDocument xmlDoc = new MSXML2.DOMDocument() as MSXML2.DOMDocument;
+                    MSXML2.DOMDocument xmlDoc = new MSXML2.DOMDocument();
                     // Loading synchronously makes loadXML finish before transformNode runs. With
                     // async on, the transform could run against an empty document.
                     xmlDoc.async = false;
@@ -2761,7 +2758,7 @@ namespace eDeklaracjeKlasyka {
                     //Pobierz xslt
                     string UPOCode = "upo";
                     string styleSheetXslt = Utils.GetResourceByCode(UPOCode);
-                    MSXML2.DOMDocument xslDoc = new MSXML2.DOMDocument() as MSXML2.DOMDocument;
+                    MSXML2.DOMDocument xslDoc = new MSXML2.DOMDocument();
                     xslDoc.async = false;
                     xslDoc.loadXML(styleSheetXslt);
                     // transformNode returns a .NET string, which MSXML labels UTF-16. The next two

@@ -247,7 +247,7 @@ namespace eDeklaracjeKlasyka
                                 string tagName = l.Substring(0, idx).Trim();
                                 // Names containing "." or "*" are dropped, together with their
                                 // values.
-                                if (!string.IsNullOrEmpty(tagName) && tagName.IndexOf(".") < 0 && tagName.IndexOf("*") < 0 && tagName.IndexOf(".") < 0)
+                                if (!string.IsNullOrEmpty(tagName) && tagName.IndexOf(".") < 0 && tagName.IndexOf("*") < 0)
                                 {
                                     string tagValue = string.Empty;
                                     // "A=" yields an empty value rather than throwing.
@@ -328,8 +328,7 @@ namespace eDeklaracjeKlasyka
             xsltSetting.EnableScript = true;
 
             xslt.Load(_schemaFSpec, xsltSetting, null);
-            XmlDocument xmlDocK = _srcXmlDoc;
-            XmlNodeReader reader = new XmlNodeReader(xmlDocK);
+            XmlNodeReader reader = new XmlNodeReader(_srcXmlDoc);
             xslt.Transform(reader, null, transW);
 
             string xmlString = transXml.ToString();

@@ -254,7 +254,7 @@ namespace eDeklaracjeKlasyka
             if (string.IsNullOrEmpty(_str))
                 return _str;
 
-            return _str.Replace(" ", "").Replace("-", ""); ;
+            return _str.Replace(" ", "").Replace("-", "");
         }
 
         /// <summary>
@@ -477,7 +477,7 @@ namespace eDeklaracjeKlasyka
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(xmlFSpec);
-            AddAutNode(ref xmlDoc);
+            AddAutNode(xmlDoc);
 
             // The element is created with an empty namespace, which serialises as xmlns="" inside
             // the root namespace. This swaps that declaration for the signature namespace and
@@ -505,11 +505,11 @@ namespace eDeklaracjeKlasyka
         private void AddPref(ref string _in, string _tag, string _prf)
         {
             // Only bare tags without attributes are matched, e.g. "<NIP>" becomes "<podp:NIP>".
-            _in = _in.Replace(string.Format("<{0}>", _tag, _prf), string.Format("<{1}:{0}>", _tag, _prf));
-            _in = _in.Replace(string.Format("</{0}>", _tag, _prf), string.Format("</{1}:{0}>", _tag, _prf));
+            _in = _in.Replace(string.Format("<{0}>", _tag), string.Format("<{1}:{0}>", _tag, _prf));
+            _in = _in.Replace(string.Format("</{0}>", _tag), string.Format("</{1}:{0}>", _tag, _prf));
         }
 
-        private XmlNode AddAutNode(ref XmlDocument _xmlDoc)
+        private XmlNode AddAutNode(XmlDocument _xmlDoc)
         {
             XmlElement xmlRoot = _xmlDoc.DocumentElement;
 
@@ -557,13 +557,11 @@ namespace eDeklaracjeKlasyka
 
         private XmlNode GetAuthorizationNode(XmlDocument _xmlDoc)
         {
-            XmlNode xmlNodeAut = null;
-
             XmlNamespaceManager nameSpaceMgr = new XmlNamespaceManager(_xmlDoc.NameTable);
             nameSpaceMgr.AddNamespace("ns", _xmlDoc.DocumentElement.NamespaceURI);
             // Authorize rewrites the element into the podp namespace.
             nameSpaceMgr.AddNamespace("podp", "http://e-deklaracje.mf.gov.pl/Repozytorium/Definicje/Podpis/");
-            xmlNodeAut = _xmlDoc.SelectSingleNode("ns:Deklaracja/podp:DaneAutoryzujace", nameSpaceMgr);
+            XmlNode xmlNodeAut = _xmlDoc.SelectSingleNode("ns:Deklaracja/podp:DaneAutoryzujace", nameSpaceMgr);
 
             return xmlNodeAut;
         }

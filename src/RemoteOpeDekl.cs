@@ -39,17 +39,15 @@ namespace eDeklaracjeKlasyka
         {
             if (!File.Exists(_xmlFileSpec))
             {
-                throw new Exception(string.Format("Plik nie istnieje.", _xmlFileSpec));
+                throw new Exception("Plik nie istnieje.");
             }
 
-            string fSpec = _xmlFileSpec;
-
-            string sentDir = Path.Combine(Path.GetDirectoryName(fSpec), Globals.XML_SENT_FOLDERNAME);
+            string sentDir = Path.Combine(Path.GetDirectoryName(_xmlFileSpec), Globals.XML_SENT_FOLDERNAME);
             if (!Directory.Exists(sentDir))
             {
                 Directory.CreateDirectory(sentDir);
             }
-            string dstFSpec = Path.Combine(sentDir, Path.GetFileName(fSpec));
+            string dstFSpec = Path.Combine(sentDir, Path.GetFileName(_xmlFileSpec));
             string refFSpec = Path.Combine(sentDir, Path.GetFileNameWithoutExtension(dstFSpec) + ".ref.xml");
 
             // Both targets are checked before the gateway is contacted, so a name already present
@@ -69,7 +67,7 @@ namespace eDeklaracjeKlasyka
                 XmlDocument _xmlDoc = new XmlDocument();
                 // With no resolver, loading fetches no external DTDs or entities.
                 _xmlDoc.XmlResolver = null;
-                _xmlDoc.Load(fSpec);
+                _xmlDoc.Load(_xmlFileSpec);
                 EDeclarationStatus edStatus;
                 if (_signIt)
                 {
@@ -138,7 +136,7 @@ namespace eDeklaracjeKlasyka
 
             // The move runs only after the ref file is saved. If the move throws, the ref file
             // stays in Wyslane.
-            File.Move(fSpec, dstFSpec);
+            File.Move(_xmlFileSpec, dstFSpec);
         }
 
         /// <summary>
@@ -158,10 +156,9 @@ namespace eDeklaracjeKlasyka
         /// </summary>
         public void GetUPO(string _xmlFileSpec, Tryb _tryb)
         {
-            string fSpec = _xmlFileSpec;
-            string sentDir = Path.GetDirectoryName(fSpec);
+            string sentDir = Path.GetDirectoryName(_xmlFileSpec);
 
-            Plik plik = new Plik(fSpec, StatusPliku.Wyslane, _tryb);
+            Plik plik = new Plik(_xmlFileSpec, StatusPliku.Wyslane, _tryb);
 
             string refFSpec = plik.GetRefXmlSpec();
 
@@ -180,12 +177,12 @@ namespace eDeklaracjeKlasyka
             string errDir = sentDir+"\\"+Globals.XML_UPOERR_FOLDERNAME;
 
             string refNum = plik.GetRefNum();
-            string upoXmlFileName = Path.GetFileNameWithoutExtension(fSpec)+".upo.xml";
+            string upoXmlFileName = Path.GetFileNameWithoutExtension(_xmlFileSpec)+".upo.xml";
             string upoXmlFileSpec = Path.Combine(okDir, upoXmlFileName);
             UPOStatus upoStatus = eDeclaration.GetUPO(refNum, upoXmlFileSpec, null);
             if(upoStatus.OperationSuccessful == true && upoStatus.ProcessedCorrectly == true)
             {
-                File.Move(fSpec, Path.Combine(okDir, Path.GetFileName(fSpec)));
+                File.Move(_xmlFileSpec, Path.Combine(okDir, Path.GetFileName(_xmlFileSpec)));
                 File.Move(refFSpec, Path.Combine(okDir, Path.GetFileName(refFSpec)));
             }
             else
@@ -218,10 +215,10 @@ namespace eDeklaracjeKlasyka
                 {
                     Directory.CreateDirectory(errDir);
                 }
-                File.Move(fSpec, Path.Combine(errDir, Path.GetFileName(fSpec)));
+                File.Move(_xmlFileSpec, Path.Combine(errDir, Path.GetFileName(_xmlFileSpec)));
                 File.Move(refFSpec, Path.Combine(errDir, Path.GetFileName(refFSpec)));
 
-                string errXmlFileName = Path.GetFileNameWithoutExtension(fSpec) + ".err.xml";
+                string errXmlFileName = Path.GetFileNameWithoutExtension(_xmlFileSpec) + ".err.xml";
                 string errXmlFileSpec = Path.Combine(errDir, errXmlFileName);
 
                 XmlDocument _xmlErrDoc = new XmlDocument();

@@ -44,11 +44,10 @@ namespace eDeklaracjeKlasyka
             // writable.
             if (!File.Exists(_xmlFileSpec))
             {
-                throw new Exception(string.Format("Plik nie istnieje."));
+                throw new Exception("Plik nie istnieje.");
             }
 
-            string newFileSpec = _xmlFileSpec;
-            string dirSpec = Path.GetDirectoryName(newFileSpec);
+            string dirSpec = Path.GetDirectoryName(_xmlFileSpec);
             string sentDir = Path.Combine(dirSpec, Globals.XML_SENT_FOLDERNAME);
             if (!Directory.Exists(sentDir))
             {
@@ -56,7 +55,7 @@ namespace eDeklaracjeKlasyka
             }
 
             // For example, C:\F\JPK.xml gives C:\F\Wyslane\JPK.xml and C:\F\Wyslane\JPK.ref.xml.
-            string newXmlFSpec = Path.Combine(sentDir, Path.GetFileName(newFileSpec));
+            string newXmlFSpec = Path.Combine(sentDir, Path.GetFileName(_xmlFileSpec));
             string newRefXmlFSpec = Path.Combine(sentDir, Path.GetFileNameWithoutExtension(newXmlFSpec) + ".ref.xml");
 
             // Both targets are checked before any upload, so sending the same name again fails
@@ -75,9 +74,8 @@ namespace eDeklaracjeKlasyka
                 // Loading first makes a malformed file throw before anything is uploaded.
                 xmlDoc.Load(_xmlFileSpec);
 
-                SAFStorage.StorageOperationResult resultContainer = null;
-                IEnumerable<string> filesToUpload = new[] { _xmlFileSpec.ToString() };
-                resultContainer = service.UploadFiles(filesToUpload, SAFStorage.SAFDocumentType.PIT, "01.02.01.20160617", JPKMFContent);
+                IEnumerable<string> filesToUpload = new[] { _xmlFileSpec };
+                SAFStorage.StorageOperationResult resultContainer = service.UploadFiles(filesToUpload, SAFStorage.SAFDocumentType.PIT, "01.02.01.20160617", JPKMFContent);
 
                 if (resultContainer.OperationSucceeded)
                 {
@@ -127,12 +125,11 @@ namespace eDeklaracjeKlasyka
         //--------
         public void GetUPO(string _xmlFileSpec, Tryb _tryb)
         {
-            string xmlFileSpec = _xmlFileSpec;
             // The file is expected to sit in the Wyslane folder created by SendFile. OK and error
             // folders are made beside it.
-            string sentDir = Path.GetDirectoryName(xmlFileSpec);
+            string sentDir = Path.GetDirectoryName(_xmlFileSpec);
 
-            Plik plik = new Plik(xmlFileSpec, StatusPliku.Wyslane, _tryb);
+            Plik plik = new Plik(_xmlFileSpec, StatusPliku.Wyslane, _tryb);
             string refXmlFSpec = plik.GetRefXmlSpec();
             if (!File.Exists(refXmlFSpec)) {
                 throw new Exception(string.Format("Plik z numerem referencyjnym {0} nie istnieje.", refXmlFSpec));
@@ -149,7 +146,7 @@ namespace eDeklaracjeKlasyka
             string err_dir = sentDir + "\\" + Globals.XML_UPOERR_FOLDERNAME;
             
             string refCode = plik.GetRefNum();
-            string upoXmlFileName = Path.GetFileNameWithoutExtension(xmlFileSpec) + ".upo.xml";
+            string upoXmlFileName = Path.GetFileNameWithoutExtension(_xmlFileSpec) + ".upo.xml";
             string upoFSpec = Path.Combine(ok_dir, upoXmlFileName);
                         
             SAFStorage.CheckStatusResult checkStatusResult = service.CheckStatus(refCode);
@@ -159,7 +156,7 @@ namespace eDeklaracjeKlasyka
                 // same name is already in the target folder.
                 File.WriteAllText(upoFSpec, checkStatusResult.Upo);
 
-                File.Move(xmlFileSpec, Path.Combine(ok_dir, Path.GetFileName(xmlFileSpec)));
+                File.Move(_xmlFileSpec, Path.Combine(ok_dir, Path.GetFileName(_xmlFileSpec)));
                 File.Move(refXmlFSpec, Path.Combine(ok_dir, Path.GetFileName(refXmlFSpec)));
             }
             else
@@ -180,10 +177,10 @@ namespace eDeklaracjeKlasyka
                         Directory.CreateDirectory(err_dir);
                     }
 
-                    File.Move(xmlFileSpec, Path.Combine(err_dir, Path.GetFileName(xmlFileSpec)));
+                    File.Move(_xmlFileSpec, Path.Combine(err_dir, Path.GetFileName(_xmlFileSpec)));
                     File.Move(refXmlFSpec, Path.Combine(err_dir, Path.GetFileName(refXmlFSpec)));
 
-                    string errXmlFileSpec = Path.Combine(err_dir, Path.GetFileNameWithoutExtension(xmlFileSpec) + ".err.xml");
+                    string errXmlFileSpec = Path.Combine(err_dir, Path.GetFileNameWithoutExtension(_xmlFileSpec) + ".err.xml");
 
                     XmlDocument xmlDocErr = new XmlDocument();
                     XmlNode nodeErr = xmlDocErr.CreateElement("Err");

@@ -101,7 +101,7 @@ namespace eDeklaracjeKlasyka
         {
             // An input of 4 gives the base day 1801-01-01 itself, and each further unit adds one
             // day.
-            DateTime result = new DateTime(1801, 1, 1).AddDays((double)_clarionDate - 4);
+            DateTime result = new DateTime(1801, 1, 1).AddDays(_clarionDate - 4);
             return result;
         }
 

@@ -25,10 +25,10 @@ namespace eDeklaracjeKlasyka.Common
         protected override void WndProc(ref Message m)
         {
             if (
-                (m.Msg == (int)LB_ADDSTRING)
-                || (m.Msg == (int)LB_INSERTSTRING)
-                || (m.Msg == (int)LB_DELETESTRING)
-                || (m.Msg == (int)LB_RESETCONTENT))
+                (m.Msg == LB_ADDSTRING)
+                || (m.Msg == LB_INSERTSTRING)
+                || (m.Msg == LB_DELETESTRING)
+                || (m.Msg == LB_RESETCONTENT))
             {
                 // emulate native listchanged event
                 this.onItemsChanged(this, EventArgs.Empty);

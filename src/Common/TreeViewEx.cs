@@ -32,9 +32,9 @@ namespace eDeklaracjeKlasyka.Common
         protected override void WndProc(ref Message m)
         {
             if (
-                (m.Msg == (int)TVM_INSERTITEMA)
-                || (m.Msg == (int)TVM_INSERTITEMW)
-                || (m.Msg == (int)TVM_DELETEITEM))
+                (m.Msg == TVM_INSERTITEMA)
+                || (m.Msg == TVM_INSERTITEMW)
+                || (m.Msg == TVM_DELETEITEM))
             {
                 // emulate native listchanged event
                 this.onNodesChanged(this, EventArgs.Empty);
