@@ -1,6 +1,5 @@
 namespace eDeklaracjeKlasyka
 {
-  using System;
   using System.Xml;
   using MSXML2;
 

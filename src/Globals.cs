@@ -3,8 +3,8 @@ using System.Collections.Generic;
 public static class Globals
 {
     /// <summary>
-    /// Gateway base addresses; the runtime values used for sending live in SerwisEDeklaracji and
-    /// SerwisJPK below.
+    /// Gateway base addresses, which Config falls back on when the settings give none; the
+    /// runtime values used for sending live in SerwisEDeklaracji and SerwisJPK below.
     /// </summary>
     public const string HTTPS_EDEKLARACJE_SERVICE_ADDRESS = "https://bramka.e-deklaracje.mf.gov.pl/";
     public const string HTTPS_JPK_SERVICE_ADDRESS = "https://e-dokumenty.mf.gov.pl/";
